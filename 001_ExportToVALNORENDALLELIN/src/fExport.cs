@@ -1,0 +1,1048 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Ionic.Zip;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using ExportToVALNOREN_DALLELIN.Models.Entities;
+using LanreNex;
+using PartSrvc.Enums;
+using PartSrvc.Models.Abstract;
+using PartSrvc.Models.Entities;
+using ExportToVALNOREN_DALLELIN.Helper;
+
+namespace ExportToVALNOREN_DALLELIN
+{
+	/// <summary>
+	/// Export dialog for one exam room. StationModuleMode 0 reads fMain.MCYPackage and mode 1 reads
+	/// fMain.DataPack; every step below branches on that value. It shows kit and answer-file
+	/// counts, writes the password-protected .out archive and prints the "Акт" PDF into the chosen
+	/// folder.
+	/// </summary>
+	public class fExport : Form
+	{
+		private int Used;
+
+		private int Unused;
+
+		private int An131;
+
+		private int An132;
+
+		private int An14;
+
+		private int An15;
+
+		private int An16;
+
+		private Panel panel1;
+
+		private Button button1;
+
+		private Panel panel4;
+
+		private Label label1;
+
+		private FolderBrowserDialog folderBrowserDialog1;
+
+		private Panel panel2;
+
+		private Button button3;
+
+		private Button button2;
+
+		private Panel panel3;
+
+		private Label lCCountAll;
+
+		private Label label2;
+
+		private Label lCNotUsedCount;
+
+		private Label label5;
+
+		private Label lFCount15;
+
+		private Label label9;
+
+		private Label lFCount14;
+
+		private Label label11;
+
+		private Label lFCountAll;
+
+		private Label label13;
+
+		private Label lCUsedCount;
+
+		private Label label7;
+
+		private Label label14;
+
+		private Label label15;
+
+		private Label lFCount13;
+
+		private Label label17;
+
+		private Label lFCount16;
+
+		private Label label19;
+
+		private IContainer components = null;
+
+		public fExport()
+		{
+			this.InitializeComponent();
+			// Only modes 0 and 1 fill the counters. Any other mode leaves the designer placeholder
+			// "00" in every label.
+			bool flag = CommonSettings.StationModuleMode == 0;
+			if (flag)
+			{
+				this.LoadXml();
+			}
+			else
+			{
+				bool flag2 = CommonSettings.StationModuleMode == 1;
+				if (flag2)
+				{
+					this.LoadDataPack();
+				}
+			}
+		}
+
+		private void LoadXml()
+		{
+			this.lCCountAll.Text = fMain.MCYPackage.Tasks.Count.ToString();
+			this.lCNotUsedCount.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EmptyTask)).ToString();
+			// A task counts once as used however many files it has, while lFCountAll counts each
+			// file. One task with 131 and 14 enabled gives used 1 and files 2.
+			this.lCUsedCount.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131 || x.EnableFile132 || x.EnableFile14 || x.EnableFile15 || x.EnableFile16)).ToString();
+			this.lFCountAll.Text = (Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16))).ToString();
+			// Task 13 has two file slots, 131 and 132, and its label shows their sum.
+			this.lFCount13.Text = (Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132))).ToString();
+			this.lFCount14.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)).ToString();
+			this.lFCount15.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)).ToString();
+			this.lFCount16.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16)).ToString();
+		}
+
+		private void LoadDataPack()
+		{
+			// UseFlag 1 counts as unused and 2 as used. Participants with UseFlag 0 are in neither
+			// count but are in the total, so the total can exceed used plus unused.
+			this.Unused = Enumerable.Count<ParticipantOfflineKoge>(Enumerable.Where<ParticipantOfflineKoge>(fMain.DataPack.Participants, (ParticipantOfflineKoge x) => x.UseFlag == 1));
+			this.Used = Enumerable.Count<ParticipantOfflineKoge>(Enumerable.Where<ParticipantOfflineKoge>(fMain.DataPack.Participants, (ParticipantOfflineKoge x) => x.UseFlag == 2));
+			// Counting the selected lists counts matching answers, one per answer, whatever the
+			// lists hold. Only Text answers with Added set are counted.
+			this.An131 = Enumerable.Count<List<ExpandedAnswer>>(
+				from part in fMain.DataPack.Participants
+				from answs in part.Answers
+				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.Added
+				where answs.TaskId == 13
+				where answs.AnswerSubType == 131
+				select answs.ExpandedAnswers);
+			this.An132 = Enumerable.Count<List<ExpandedAnswer>>(
+				from part in fMain.DataPack.Participants
+				from answs in part.Answers
+				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.Added
+				where answs.TaskId == 13
+				where answs.AnswerSubType == 132
+				select answs.ExpandedAnswers);
+			// Tasks 14 to 16 are counted without a subtype filter.
+			this.An14 = Enumerable.Count<List<ExpandedAnswer>>(
+				from part in fMain.DataPack.Participants
+				from answs in part.Answers
+				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.Added
+				where answs.TaskId == 14
+				select answs.ExpandedAnswers);
+			this.An15 = Enumerable.Count<List<ExpandedAnswer>>(
+				from part in fMain.DataPack.Participants
+				from answs in part.Answers
+				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.Added
+				where answs.TaskId == 15
+				select answs.ExpandedAnswers);
+			this.An16 = Enumerable.Count<List<ExpandedAnswer>>(
+				from part in fMain.DataPack.Participants
+				from answs in part.Answers
+				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.Added
+				where answs.TaskId == 16
+				select answs.ExpandedAnswers);
+			this.lCCountAll.Text = fMain.DataPack.Participants.Count.ToString();
+			this.lCNotUsedCount.Text = this.Unused.ToString();
+			this.lCUsedCount.Text = this.Used.ToString();
+			// These fields feed the PDF totals later, so LoadDataPack must run before
+			// ReportPdfDataPack.
+			this.lFCountAll.Text = (this.An131 + this.An132 + this.An14 + this.An15 + this.An16).ToString();
+			this.lFCount13.Text = (this.An131 + this.An132).ToString();
+			this.lFCount14.Text = this.An14.ToString();
+			this.lFCount15.Text = this.An15.ToString();
+			this.lFCount16.Text = this.An16.ToString();
+		}
+
+		/// <summary>
+		/// Builds "&lt;folder&gt;\Export_&lt;date&gt;_&lt;station or
+		/// school&gt;_&lt;room&gt;_&lt;package&gt;.out". It is called several times per export and
+		/// yields the same path only while SelectedPath and the package fields stay unchanged. Mode
+		/// 1 formats the date as yyyy.MM.dd, and mode 0 uses ExamDate as stored.
+		/// </summary>
+		private string GetPath()
+		{
+			return (CommonSettings.StationModuleMode == 0) ? (this.folderBrowserDialog1.SelectedPath + string.Format("\\Export_{0}_{1}_{2}_{3}.out",
+			                                                   new object[]
+			                                                   {
+				                                                   fMain.MCYPackage.ExamDate,
+				                                                   fMain.MCYPackage.StationCode,
+				                                                   fMain.MCYPackage.AuditoriumName,
+				                                                   fMain.MCYPackage.PackageName
+			                                                   })) : (this.folderBrowserDialog1.SelectedPath + string.Format("\\Export_{0}_{1}_{2}_{3}.out",
+			                                                                                                                 new object[]
+			                                                                                                                 {
+				                                                                                                                 ((ParticipantDataPack)fMain.DataPack).ExamDate.ToString("yyyy.MM.dd"),
+				                                                                                                                 ((ParticipantDataPack)fMain.DataPack).SchoolCode,
+				                                                                                                                 ((ParticipantDataPack)fMain.DataPack).AuditoryCode,
+				                                                                                                                 fMain.DataPack.PackageName
+			                                                                                                                 }));
+		}
+
+		private void button1_Click(object sender, EventArgs e)
+		{
+			// The dialog result is ignored. Cancelling after an earlier pick keeps the earlier
+			// SelectedPath.
+			this.folderBrowserDialog1.ShowDialog();
+			bool flag = this.folderBrowserDialog1.SelectedPath.Length != 0;
+			if (flag)
+			{
+				this.label1.Text = this.folderBrowserDialog1.SelectedPath;
+			}
+		}
+
+		private void button3_Click(object sender, EventArgs e)
+		{
+			// Closes the dialog without exporting.
+			base.Dispose();
+		}
+
+		private void button2_Click(object sender, EventArgs e)
+		{
+			bool flag = this.folderBrowserDialog1.SelectedPath.Length == 0;
+			if (flag)
+			{
+				MessageBox.Show("Укажите директорию для экспорта", "Экспорт", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			}
+			else
+			{
+				// Blocks Export and Cancel while files are written, so a second click cannot start
+				// a parallel export.
+				this.panel2.Enabled = false;
+				try
+				{
+					string path = this.GetPath();
+					bool flag2 = CommonSettings.StationModuleMode == 0;
+					if (flag2)
+					{
+						// The copy overwrites any file already at the target path.
+						File.Copy(Application.StartupPath + "\\data\\local.inp", path, true);
+					}
+					// CheckPoint is raised and saved to McyPackage.xml in both modes before the
+					// archive is built. A run that fails later still counts, so the next attempt
+					// shows the repeat warning.
+					fMain.MCYPackage.CheckPoint++;
+					XmlProvider xmlProvider = new XmlProvider();
+					xmlProvider.Save(ref fMain.MCYPackage, Application.StartupPath + "\\data\\McyPackage.xml");
+					// A value above 1 means this package was exported before.
+					bool flag3 = fMain.MCYPackage.CheckPoint > 1;
+					if (flag3)
+					{
+						MessageBox.Show("Обнаружен повторный экспорт файлов в РЦОИ. Предыдущие экспортные файлы, принадлежавшие текущему комплекту (аудитории), будут автоматически удалены из указанной директории.", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						bool flag4 = File.Exists(this.GetPath());
+						if (flag4)
+						{
+							File.Delete(this.GetPath());
+						}
+					}
+					((ParticipantDataPack)fMain.DataPack).ExportTime = DateTime.Now;
+					// Entry names use the system ANSI code page, and UseUnicodeAsNecessary
+					// switches to UTF-8 only for names that code page cannot hold.
+					// CompressionLevel None stores files uncompressed.
+					using (ZipFile zipFile = new ZipFile(path, Encoding.Default))
+					{
+						// DotNetZip applies the password to entries added after it is set, so it
+						// must stay ahead of every AddFile.
+						zipFile.Password = "ARCHIVE_PASSWORD_PLACEHOLDER";
+						zipFile.UseUnicodeAsNecessary = true;
+						zipFile.CompressionLevel = Ionic.Zlib.CompressionLevel.None;
+						bool flag5 = CommonSettings.StationModuleMode == 0;
+						if (flag5)
+						{
+							ZipEntry zipEntry = zipFile.AddFile(Application.StartupPath + "\\data\\McyPackage.xml");
+							// AddFile keeps the source directory path in the entry name by
+							// default. Renaming stores the file at the archive root.
+							zipEntry.FileName = "McyPackage.xml";
+						}
+						else
+						{
+							bool flag6 = CommonSettings.StationModuleMode == 1;
+							if (flag6)
+							{
+								// The pack file name comes from MCYPackage.PackId even in mode 1.
+								string text = string.Format("{0}.pack9", fMain.MCYPackage.PackId);
+								ZipEntry zipEntry2 = zipFile.AddFile(Path.Combine(new string[]
+								{
+									AisDirectories.ApplicationStartupPath,
+									AisDirectories.DataPackPath,
+									text
+								}));
+								zipEntry2.FileName = text;
+								foreach (ParticipantOfflineKoge participantOffline in fMain.DataPack.Participants)
+								{
+									// Participants with UseFlag 0 contribute no .part9 file. Flags
+									// 1 and 2 do.
+									bool flag7 = participantOffline.UseFlag == 0;
+									if (!flag7)
+									{
+										string text2 = string.Format("{0}.part9", ((ParticipantOffline)participantOffline).GUID);
+										ZipEntry zipEntry3 = zipFile.AddFile(Path.Combine(new string[]
+										{
+											AisDirectories.ApplicationStartupPath,
+											AisDirectories.DataPackPath,
+											text2
+										}));
+										zipEntry3.FileName = text2;
+									}
+								}
+							}
+						}
+						zipFile.Save();
+					}
+					bool flag8 = CommonSettings.StationModuleMode == 0;
+					if (flag8)
+					{
+						// The PDF is named "Акт <archive name>.pdf" and goes into the same folder
+						// as the archive.
+						this.ReportPdfXml(Path.GetFileNameWithoutExtension(path));
+					}
+					else
+					{
+						bool flag9 = CommonSettings.StationModuleMode == 1;
+						if (flag9)
+						{
+							this.ReportPdfDataPack(Path.GetFileNameWithoutExtension(path));
+						}
+					}
+					fOpenDirectory fOpenDirectory = new fOpenDirectory();
+					fOpenDirectory.ShowDialog();
+					bool flag10 = fOpenDirectory.DialogResult == DialogResult.OK;
+					if (flag10)
+					{
+						// OK opens the export folder in Explorer.
+						Process.Start(this.folderBrowserDialog1.SelectedPath);
+					}
+					else
+					{
+						bool flag11 = fOpenDirectory.DialogResult == DialogResult.Cancel;
+						if (flag11)
+						{
+							fOpenDirectory.Dispose();
+						}
+					}
+					// The form closes only after a full success. On an exception it stays open
+					// with its buttons enabled again.
+					base.Dispose();
+				}
+				catch (FileNotFoundException)
+				{
+					MessageBox.Show("Отсутствуют загруженные практические задания. Для экспорта необходимо загрузить минимум один файл.", "Экспорт", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(string.Format("При экспорте возникла ошибка:\r\n\r\n{0}\r\n\r\nВозможно отсутствуют права на запись в указанную директорию. Укажите директорию с полными правами.", ex.Message), "Экспорт", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				}
+				this.panel2.Enabled = true;
+			}
+		}
+
+		/// <summary>
+		/// One PDF sheet per 20 participants, rounded up. 45 participants give 45 / 20 = 2 with
+		/// remainder 5, so 3 sheets. 40 give exactly 2.
+		/// </summary>
+		private void ReportPdfDataPack(string fileName)
+		{
+			int count = Enumerable.Count<ParticipantOfflineKoge>(fMain.DataPack.Participants);
+			int count2 = Enumerable.Count<ParticipantOfflineKoge>(fMain.DataPack.Participants);
+			int num = count / 20;
+			int num2 = count2 % 20;
+			int allSheets;
+			bool flag = num2 > 0;
+			if (flag)
+			{
+				allSheets = num + 1;
+			}
+			else
+			{
+				allSheets = num;
+			}
+			// With no participants no page is added, and iTextSharp refuses to close a document
+			// without pages. That exception reaches the general catch in button2_Click after the
+			// archive is already written.
+			Document document = new Document();
+			PdfWriter pdfWriter = PdfWriter.GetInstance(document, new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create));
+			document.Open();
+			int num3 = 1;
+			TaskBatchDataPack taskBatchDataPack = new TaskBatchDataPack();
+			int num4 = 0;
+			foreach (ParticipantOfflineKoge item in fMain.DataPack.Participants)
+			{
+				// num3 is the 1-based position. A batch is flushed at every multiple of 20 and at
+				// the last item, so 45 participants flush at 20, 40 and 45.
+				int num5 = num3 % 20;
+				int count4 = fMain.DataPack.Participants.Count;
+				bool flag2 = num5 == 0 || num3 == count4;
+				if (flag2)
+				{
+					num4++;
+					taskBatchDataPack.Participants.Add(item);
+					taskBatchDataPack.SheetAll = allSheets;
+					taskBatchDataPack.SheetCurrent = num4;
+					this.FillActDataPack(document, taskBatchDataPack);
+					// The same batch object is reused, so it is emptied after each sheet.
+					taskBatchDataPack.Participants.Clear();
+					taskBatchDataPack.SheetAll = 0;
+					taskBatchDataPack.SheetCurrent = 0;
+				}
+				else
+				{
+					taskBatchDataPack.Participants.Add(item);
+				}
+				num3++;
+			}
+			document.Close();
+			pdfWriter.Close();
+		}
+
+		/// <summary>
+		/// Draws one sheet as text overlaid on Act.png, which sits at the page origin scaled to 24
+		/// %. All positions are point offsets tuned to that image. A SpacingBefore of -27 against
+		/// the 18 pt font pulls a paragraph back onto the previous line, so several fields share
+		/// one row. The totals are for the whole pack, not the sheet, and repeat on every sheet.
+		/// </summary>
+		private void FillActDataPack(Document report, TaskBatchDataPack taskBatch)
+		{
+			report.NewPage();
+			BaseFont baseFont = BaseFont.CreateFont(Application.StartupPath + "\\data\\CALIBRI.TTF", "Identity-H", false);
+			Font font = new Font(baseFont, 18f);
+			Image image = Image.GetInstance(Application.StartupPath + "\\data\\Act.png");
+			image.SetAbsolutePosition(0f, 0f);
+			image.ScalePercent(24f);
+			report.Add(image);
+			string phrase = "        ";
+			// phrase2 stays as spaces. Its paragraph fixes the header row that the next three
+			// fields share through -27.
+			string phrase2 = "      ";
+			phrase = ((ParticipantDataPack)fMain.DataPack).SchoolCode.ToString();
+			Paragraph paragraph = new Paragraph(new Phrase(string.Format("Лист {0} из {1}",
+			                                                             taskBatch.SheetCurrent,
+			                                                             taskBatch.SheetAll),
+			                                               font));
+			paragraph.IndentationLeft = 415f;
+			paragraph.SpacingBefore = 25f;
+			report.Add(paragraph);
+			Paragraph paragraph2 = new Paragraph(new Phrase(phrase2, font));
+			paragraph2.IndentationLeft = 22f;
+			paragraph2.SpacingBefore = 28f;
+			report.Add(paragraph2);
+			Paragraph paragraph3 = new Paragraph(new Phrase(phrase, font));
+			paragraph3.IndentationLeft = 45f;
+			paragraph3.SpacingBefore = -27f;
+			report.Add(paragraph3);
+			Paragraph paragraph4 = new Paragraph(new Phrase(((ParticipantDataPack)fMain.DataPack).AuditoryCode, font));
+			paragraph4.IndentationLeft = 135f;
+			paragraph4.SpacingBefore = -27f;
+			report.Add(paragraph4);
+			Paragraph paragraph5 = new Paragraph(new Phrase(fMain.DataPack.PackageName, font));
+			paragraph5.IndentationLeft = 222f;
+			paragraph5.SpacingBefore = -27f;
+			report.Add(paragraph5);
+			Paragraph paragraph6 = new Paragraph(new Phrase(this.Used.ToString(), font));
+			paragraph6.IndentationLeft = 497f;
+			paragraph6.SpacingBefore = 35f;
+			report.Add(paragraph6);
+			Paragraph paragraph7 = new Paragraph(new Phrase(this.Unused.ToString(), font));
+			paragraph7.IndentationLeft = 497f;
+			paragraph7.SpacingBefore = 3f;
+			report.Add(paragraph7);
+			Paragraph paragraph8 = new Paragraph(new Phrase(this.An131.ToString(), font));
+			paragraph8.IndentationLeft = 497f;
+			paragraph8.SpacingBefore = 1f;
+			report.Add(paragraph8);
+			Paragraph paragraph9 = new Paragraph(new Phrase(this.An132.ToString(), font));
+			paragraph9.IndentationLeft = 497f;
+			paragraph9.SpacingBefore = 2f;
+			report.Add(paragraph9);
+			Paragraph paragraph10 = new Paragraph(new Phrase(this.An14.ToString(), font));
+			paragraph10.IndentationLeft = 497f;
+			paragraph10.SpacingBefore = 2f;
+			report.Add(paragraph10);
+			Paragraph paragraph11 = new Paragraph(new Phrase(this.An15.ToString(), font));
+			paragraph11.IndentationLeft = 497f;
+			paragraph11.SpacingBefore = 2f;
+			report.Add(paragraph11);
+			Paragraph paragraph12 = new Paragraph(new Phrase(this.An16.ToString(), font));
+			paragraph12.IndentationLeft = 497f;
+			paragraph12.SpacingBefore = 2f;
+			report.Add(paragraph12);
+			Paragraph paragraph13 = new Paragraph(new Phrase((this.An131 + this.An132 + this.An14 + this.An15 + this.An16).ToString(), font));
+			paragraph13.IndentationLeft = 497f;
+			paragraph13.SpacingBefore = 2f;
+			report.Add(paragraph13);
+			int num = 0;
+			foreach (ParticipantOfflineKoge participantOffline in taskBatch.Participants)
+			{
+				Paragraph paragraph14 = new Paragraph(new Phrase(participantOffline.KimBarcode, font));
+				// "V" marks a used kit (UseFlag 2).
+				Paragraph paragraph15 = new Paragraph(new Phrase((participantOffline.UseFlag == 2) ? "V" : " ", font));
+				Paragraph paragraph16 = new Paragraph(new Phrase(" ", font));
+				Paragraph paragraph17 = new Paragraph(new Phrase(" ", font));
+				Paragraph paragraph18 = new Paragraph(new Phrase(" ", font));
+				Paragraph paragraph19 = new Paragraph(new Phrase(" ", font));
+				Paragraph paragraph20 = new Paragraph(new Phrase(" ", font));
+				// First throws if a participant has no answer for task 13, 14, 15 or 16. Every
+				// participant must carry all four, or the whole act fails.
+				AnswerKoge answerKoge = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 13);
+				bool flag = answerKoge.Added;
+				if (flag)
+				{
+					// Subtype 131 ticks the first task-13 column and 132 the second. Any other
+					// subtype ticks neither.
+					bool flag2 = answerKoge.AnswerSubType == 131;
+					if (flag2)
+					{
+						paragraph16 = new Paragraph(new Phrase("X", font));
+					}
+					else
+					{
+						bool flag3 = answerKoge.AnswerSubType == 132;
+						if (flag3)
+						{
+							paragraph17 = new Paragraph(new Phrase("X", font));
+						}
+					}
+				}
+				AnswerKoge answerKoge2 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 14);
+				bool added = answerKoge2.Added;
+				if (added)
+				{
+					paragraph18 = new Paragraph(new Phrase("X", font));
+				}
+				AnswerKoge answerKoge3 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 15);
+				bool added2 = answerKoge3.Added;
+				if (added2)
+				{
+					paragraph19 = new Paragraph(new Phrase("X", font));
+				}
+				AnswerKoge answerKoge4 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 16);
+				bool added3 = answerKoge4.Added;
+				if (added3)
+				{
+					paragraph20 = new Paragraph(new Phrase("X", font));
+				}
+				paragraph14.IndentationLeft = 2f;
+				paragraph15.IndentationLeft = 147f;
+				paragraph16.IndentationLeft = 190f;
+				paragraph17.IndentationLeft = 226f;
+				paragraph18.IndentationLeft = 262f;
+				paragraph19.IndentationLeft = 298f;
+				paragraph20.IndentationLeft = 334f;
+				// The first row climbs 230 pt from the totals block into the table area. Later
+				// rows sit 1.83 pt below the previous one, and the mark columns share the row
+				// through -27.
+				bool flag4 = num == 0;
+				if (flag4)
+				{
+					paragraph14.SpacingBefore = -230f;
+					paragraph15.SpacingBefore = -27f;
+					paragraph16.SpacingBefore = -27f;
+					paragraph17.SpacingBefore = -27f;
+					paragraph18.SpacingBefore = -27f;
+					paragraph19.SpacingBefore = -27f;
+					paragraph20.SpacingBefore = -27f;
+				}
+				else
+				{
+					paragraph14.SpacingBefore = 1.83f;
+					paragraph15.SpacingBefore = -27f;
+					paragraph16.SpacingBefore = -27f;
+					paragraph17.SpacingBefore = -27f;
+					paragraph18.SpacingBefore = -27f;
+					paragraph19.SpacingBefore = -27f;
+					paragraph20.SpacingBefore = -27f;
+				}
+				report.Add(paragraph14);
+				report.Add(paragraph15);
+				report.Add(paragraph16);
+				report.Add(paragraph17);
+				report.Add(paragraph18);
+				report.Add(paragraph19);
+				report.Add(paragraph20);
+				num++;
+			}
+		}
+
+		/// <summary>
+		/// Same paging as ReportPdfDataPack, counted over MCYPackage.Tasks: ceil(count / 20)
+		/// sheets.
+		/// </summary>
+		private void ReportPdfXml(string fileName)
+		{
+			int count = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
+			int count2 = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
+			int num = count / 20;
+			int num2 = count2 % 20;
+			int allSheets;
+			bool flag = num2 > 0;
+			if (flag)
+			{
+				allSheets = num + 1;
+			}
+			else
+			{
+				allSheets = num;
+			}
+			Document document = new Document();
+			PdfWriter pdfWriter = PdfWriter.GetInstance(document, new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create));
+			document.Open();
+			int num3 = 1;
+			TaskBatchXml taskBatchXml = new TaskBatchXml();
+			int num4 = 0;
+			foreach (XmlTask item in fMain.MCYPackage.Tasks)
+			{
+				// Flushes at every 20th task and at the last one, and each flush produces one
+				// sheet.
+				int num5 = num3 % 20;
+				int count4 = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
+				bool flag2 = num5 == 0 || num3 == count4;
+				if (flag2)
+				{
+					num4++;
+					taskBatchXml.Tasks.Add(item);
+					taskBatchXml.SheetAll = allSheets;
+					taskBatchXml.SheetCurrent = num4;
+					this.FillActXml(document, taskBatchXml);
+					taskBatchXml.Tasks.Clear();
+					taskBatchXml.SheetAll = 0;
+					taskBatchXml.SheetCurrent = 0;
+				}
+				else
+				{
+					taskBatchXml.Tasks.Add(item);
+				}
+				num3++;
+			}
+			document.Close();
+			pdfWriter.Close();
+		}
+
+		/// <summary>
+		/// XML variant of the act. Header columns and the totals column (492) differ from the
+		/// DataPack layout, and the totals are counted over all tasks, not the batch.
+		/// </summary>
+		private void FillActXml(Document report, TaskBatchXml taskBatch)
+		{
+			report.NewPage();
+			BaseFont baseFont = BaseFont.CreateFont(Application.StartupPath + "\\data\\CALIBRI.TTF", "Identity-H", false);
+			Font font = new Font(baseFont, 18f);
+			Image image = Image.GetInstance(Application.StartupPath + "\\data\\Act.png");
+			image.SetAbsolutePosition(0f, 0f);
+			image.ScalePercent(24f);
+			report.Add(image);
+			string phrase = "        ";
+			string phrase2 = "      ";
+			phrase = fMain.MCYPackage.StationCode;
+			Paragraph paragraph = new Paragraph(new Phrase(string.Format("Лист {0} из {1}",
+			                                                             taskBatch.SheetCurrent,
+			                                                             taskBatch.SheetAll),
+			                                               font));
+			paragraph.IndentationLeft = 415f;
+			paragraph.SpacingBefore = 25f;
+			report.Add(paragraph);
+			Paragraph paragraph2 = new Paragraph(new Phrase(phrase2, font));
+			paragraph2.IndentationLeft = 22f;
+			paragraph2.SpacingBefore = 28f;
+			report.Add(paragraph2);
+			Paragraph paragraph3 = new Paragraph(new Phrase(phrase, font));
+			paragraph3.IndentationLeft = 95f;
+			paragraph3.SpacingBefore = -27f;
+			report.Add(paragraph3);
+			Paragraph paragraph4 = new Paragraph(new Phrase(fMain.MCYPackage.AuditoriumName, font));
+			paragraph4.IndentationLeft = 183f;
+			paragraph4.SpacingBefore = -27f;
+			report.Add(paragraph4);
+			Paragraph paragraph5 = new Paragraph(new Phrase(fMain.MCYPackage.PackageName, font));
+			paragraph5.IndentationLeft = 270f;
+			paragraph5.SpacingBefore = -27f;
+			report.Add(paragraph5);
+			Paragraph paragraph6 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)).ToString(), font));
+			paragraph6.IndentationLeft = 492f;
+			paragraph6.SpacingBefore = 35f;
+			report.Add(paragraph6);
+			Paragraph paragraph7 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)).ToString(), font));
+			paragraph7.IndentationLeft = 492f;
+			paragraph7.SpacingBefore = 3f;
+			report.Add(paragraph7);
+			Paragraph paragraph8 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)).ToString(), font));
+			paragraph8.IndentationLeft = 492f;
+			paragraph8.SpacingBefore = 1f;
+			report.Add(paragraph8);
+			Paragraph paragraph9 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)).ToString(), font));
+			paragraph9.IndentationLeft = 492f;
+			paragraph9.SpacingBefore = 2f;
+			report.Add(paragraph9);
+			Paragraph paragraph10 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16)).ToString(), font));
+			paragraph10.IndentationLeft = 492f;
+			paragraph10.SpacingBefore = 2f;
+			report.Add(paragraph10);
+			Paragraph paragraph11 = new Paragraph(new Phrase((Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16))).ToString(), font));
+			paragraph11.IndentationLeft = 492f;
+			paragraph11.SpacingBefore = 2f;
+			report.Add(paragraph11);
+			int num = 0;
+			foreach (IXmlTask iXmlTask in taskBatch.Tasks)
+			{
+				Paragraph paragraph12 = new Paragraph(new Phrase(iXmlTask.BarcodeAB, font));
+				// One "X" column per enabled answer file, in the order 131, 132, 14, 15, 16.
+				Paragraph paragraph13 = new Paragraph(new Phrase(iXmlTask.EnableFile131 ? "X" : " ", font));
+				Paragraph paragraph14 = new Paragraph(new Phrase(iXmlTask.EnableFile132 ? "X" : " ", font));
+				Paragraph paragraph15 = new Paragraph(new Phrase(iXmlTask.EnableFile14 ? "X" : " ", font));
+				Paragraph paragraph16 = new Paragraph(new Phrase(iXmlTask.EnableFile15 ? "X" : " ", font));
+				Paragraph paragraph17 = new Paragraph(new Phrase(iXmlTask.EnableFile16 ? "X" : " ", font));
+				paragraph12.IndentationLeft = 15f;
+				paragraph13.IndentationLeft = 161f;
+				paragraph14.IndentationLeft = 196f;
+				paragraph15.IndentationLeft = 234f;
+				paragraph16.IndentationLeft = 269f;
+				paragraph17.IndentationLeft = 305f;
+				// The first row climbs 172 pt into the table area. Later rows follow 1.83 pt
+				// apart.
+				bool flag = num == 0;
+				if (flag)
+				{
+					paragraph12.SpacingBefore = -172f;
+					paragraph13.SpacingBefore = -27f;
+					paragraph14.SpacingBefore = -27f;
+					paragraph15.SpacingBefore = -27f;
+					paragraph16.SpacingBefore = -27f;
+					paragraph17.SpacingBefore = -27f;
+				}
+				else
+				{
+					paragraph12.SpacingBefore = 1.83f;
+					paragraph13.SpacingBefore = -27f;
+					paragraph14.SpacingBefore = -27f;
+					paragraph15.SpacingBefore = -27f;
+					paragraph16.SpacingBefore = -27f;
+					paragraph17.SpacingBefore = -27f;
+				}
+				report.Add(paragraph12);
+				report.Add(paragraph13);
+				report.Add(paragraph14);
+				report.Add(paragraph15);
+				report.Add(paragraph16);
+				report.Add(paragraph17);
+				num++;
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			bool flag = disposing && this.components != null;
+			if (flag)
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			this.panel1 = new Panel();
+			this.button1 = new Button();
+			this.panel4 = new Panel();
+			this.label1 = new Label();
+			this.folderBrowserDialog1 = new FolderBrowserDialog();
+			this.panel2 = new Panel();
+			this.button3 = new Button();
+			this.button2 = new Button();
+			this.panel3 = new Panel();
+			this.lFCount13 = new Label();
+			this.label17 = new Label();
+			this.label14 = new Label();
+			this.label15 = new Label();
+			this.lFCount15 = new Label();
+			this.label9 = new Label();
+			this.lFCount14 = new Label();
+			this.label11 = new Label();
+			this.lFCountAll = new Label();
+			this.label13 = new Label();
+			this.lCUsedCount = new Label();
+			this.label7 = new Label();
+			this.lCNotUsedCount = new Label();
+			this.label5 = new Label();
+			this.lCCountAll = new Label();
+			this.label2 = new Label();
+			this.lFCount16 = new Label();
+			this.label19 = new Label();
+			this.panel1.SuspendLayout();
+			this.panel4.SuspendLayout();
+			this.panel2.SuspendLayout();
+			this.panel3.SuspendLayout();
+			base.SuspendLayout();
+			this.panel1.Controls.Add(this.button1);
+			this.panel1.Controls.Add(this.panel4);
+			this.panel1.Dock = DockStyle.Top;
+			this.panel1.Location = new System.Drawing.Point(0, 0);
+			this.panel1.Margin = new Padding(2);
+			this.panel1.Name = "panel1";
+			this.panel1.Size = new System.Drawing.Size(584, 48);
+			this.panel1.TabIndex = 10;
+			this.button1.Cursor = Cursors.Hand;
+			this.button1.Location = new System.Drawing.Point(4, 12);
+			this.button1.Margin = new Padding(2);
+			this.button1.Name = "button1";
+			this.button1.Size = new System.Drawing.Size(81, 22);
+			this.button1.TabIndex = 0;
+			this.button1.Text = "Директория";
+			this.button1.UseVisualStyleBackColor = true;
+			this.button1.Click += this.button1_Click;
+			this.panel4.AutoScroll = true;
+			this.panel4.BorderStyle = BorderStyle.FixedSingle;
+			this.panel4.Controls.Add(this.label1);
+			this.panel4.Location = new System.Drawing.Point(88, 4);
+			this.panel4.Margin = new Padding(2);
+			this.panel4.Name = "panel4";
+			this.panel4.Size = new System.Drawing.Size(494, 41);
+			this.panel4.TabIndex = 2;
+			this.label1.AutoSize = true;
+			this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label1.Location = new System.Drawing.Point(2, 3);
+			this.label1.Margin = new Padding(2, 0, 2, 0);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(20, 17);
+			this.label1.TabIndex = 1;
+			this.label1.Text = ".\\\\";
+			this.panel2.Controls.Add(this.button3);
+			this.panel2.Controls.Add(this.button2);
+			this.panel2.Dock = DockStyle.Bottom;
+			this.panel2.Location = new System.Drawing.Point(0, 183);
+			this.panel2.Name = "panel2";
+			this.panel2.Size = new System.Drawing.Size(584, 48);
+			this.panel2.TabIndex = 11;
+			this.button3.Cursor = Cursors.Hand;
+			this.button3.Location = new System.Drawing.Point(147, 13);
+			this.button3.Name = "button3";
+			this.button3.Size = new System.Drawing.Size(75, 23);
+			this.button3.TabIndex = 1;
+			this.button3.Text = "Отмена";
+			this.button3.UseVisualStyleBackColor = true;
+			this.button3.Click += this.button3_Click;
+			this.button2.Cursor = Cursors.Hand;
+			this.button2.Location = new System.Drawing.Point(35, 12);
+			this.button2.Name = "button2";
+			this.button2.Size = new System.Drawing.Size(75, 23);
+			this.button2.TabIndex = 0;
+			this.button2.Text = "Экспорт";
+			this.button2.UseVisualStyleBackColor = true;
+			this.button2.Click += this.button2_Click;
+			this.panel3.BorderStyle = BorderStyle.FixedSingle;
+			this.panel3.Controls.Add(this.lFCount16);
+			this.panel3.Controls.Add(this.label19);
+			this.panel3.Controls.Add(this.lFCount13);
+			this.panel3.Controls.Add(this.label17);
+			this.panel3.Controls.Add(this.label14);
+			this.panel3.Controls.Add(this.label15);
+			this.panel3.Controls.Add(this.lFCount15);
+			this.panel3.Controls.Add(this.label9);
+			this.panel3.Controls.Add(this.lFCount14);
+			this.panel3.Controls.Add(this.label11);
+			this.panel3.Controls.Add(this.lFCountAll);
+			this.panel3.Controls.Add(this.label13);
+			this.panel3.Controls.Add(this.lCUsedCount);
+			this.panel3.Controls.Add(this.label7);
+			this.panel3.Controls.Add(this.lCNotUsedCount);
+			this.panel3.Controls.Add(this.label5);
+			this.panel3.Controls.Add(this.lCCountAll);
+			this.panel3.Controls.Add(this.label2);
+			this.panel3.Dock = DockStyle.Fill;
+			this.panel3.Location = new System.Drawing.Point(0, 48);
+			this.panel3.Name = "panel3";
+			this.panel3.Size = new System.Drawing.Size(584, 135);
+			this.panel3.TabIndex = 12;
+			this.lFCount13.AutoSize = true;
+			this.lFCount13.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.lFCount13.ForeColor = System.Drawing.Color.DarkGreen;
+			this.lFCount13.Location = new System.Drawing.Point(534, 37);
+			this.lFCount13.Name = "lFCount13";
+			this.lFCount13.Size = new System.Drawing.Size(24, 16);
+			this.lFCount13.TabIndex = 15;
+			this.lFCount13.Text = "00";
+			this.label17.AutoSize = true;
+			this.label17.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label17.Location = new System.Drawing.Point(340, 37);
+			this.label17.Name = "label17";
+			this.label17.Size = new System.Drawing.Size(144, 16);
+			this.label17.TabIndex = 14;
+			this.label17.Text = "Из них заданий №13:";
+			this.label14.AutoSize = true;
+			this.label14.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.label14.ForeColor = System.Drawing.Color.Red;
+			this.label14.Location = new System.Drawing.Point(283, 81);
+			this.label14.Name = "label14";
+			this.label14.Size = new System.Drawing.Size(24, 16);
+			this.label14.TabIndex = 13;
+			this.label14.Text = "00";
+			this.label14.Visible = false;
+			this.label15.AutoSize = true;
+			this.label15.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label15.Location = new System.Drawing.Point(11, 81);
+			this.label15.Name = "label15";
+			this.label15.Size = new System.Drawing.Size(238, 16);
+			this.label15.TabIndex = 12;
+			this.label15.Text = "Из них без изменений комплектов:";
+			this.label15.Visible = false;
+			this.lFCount15.AutoSize = true;
+			this.lFCount15.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.lFCount15.ForeColor = System.Drawing.Color.DarkGreen;
+			this.lFCount15.Location = new System.Drawing.Point(534, 82);
+			this.lFCount15.Name = "lFCount15";
+			this.lFCount15.Size = new System.Drawing.Size(24, 16);
+			this.lFCount15.TabIndex = 11;
+			this.lFCount15.Text = "00";
+			this.label9.AutoSize = true;
+			this.label9.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label9.Location = new System.Drawing.Point(340, 82);
+			this.label9.Name = "label9";
+			this.label9.Size = new System.Drawing.Size(144, 16);
+			this.label9.TabIndex = 10;
+			this.label9.Text = "Из них заданий №15:";
+			this.lFCount14.AutoSize = true;
+			this.lFCount14.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.lFCount14.ForeColor = System.Drawing.Color.DarkGreen;
+			this.lFCount14.Location = new System.Drawing.Point(534, 60);
+			this.lFCount14.Name = "lFCount14";
+			this.lFCount14.Size = new System.Drawing.Size(24, 16);
+			this.lFCount14.TabIndex = 9;
+			this.lFCount14.Text = "00";
+			this.label11.AutoSize = true;
+			this.label11.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label11.Location = new System.Drawing.Point(340, 60);
+			this.label11.Name = "label11";
+			this.label11.Size = new System.Drawing.Size(144, 16);
+			this.label11.TabIndex = 8;
+			this.label11.Text = "Из них заданий №14:";
+			this.lFCountAll.AutoSize = true;
+			this.lFCountAll.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.lFCountAll.ForeColor = System.Drawing.Color.MidnightBlue;
+			this.lFCountAll.Location = new System.Drawing.Point(534, 16);
+			this.lFCountAll.Name = "lFCountAll";
+			this.lFCountAll.Size = new System.Drawing.Size(24, 16);
+			this.lFCountAll.TabIndex = 7;
+			this.lFCountAll.Text = "00";
+			this.label13.AutoSize = true;
+			this.label13.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label13.Location = new System.Drawing.Point(340, 16);
+			this.label13.Name = "label13";
+			this.label13.Size = new System.Drawing.Size(183, 16);
+			this.label13.TabIndex = 6;
+			this.label13.Text = "Количество файлов всего:";
+			this.lCUsedCount.AutoSize = true;
+			this.lCUsedCount.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.lCUsedCount.ForeColor = System.Drawing.Color.DarkGreen;
+			this.lCUsedCount.Location = new System.Drawing.Point(283, 59);
+			this.lCUsedCount.Name = "lCUsedCount";
+			this.lCUsedCount.Size = new System.Drawing.Size(24, 16);
+			this.lCUsedCount.TabIndex = 5;
+			this.lCUsedCount.Text = "00";
+			this.label7.AutoSize = true;
+			this.label7.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label7.Location = new System.Drawing.Point(11, 59);
+			this.label7.Name = "label7";
+			this.label7.Size = new System.Drawing.Size(247, 16);
+			this.label7.TabIndex = 4;
+			this.label7.Text = "Из них использованных комплектов:";
+			this.lCNotUsedCount.AutoSize = true;
+			this.lCNotUsedCount.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.lCNotUsedCount.ForeColor = System.Drawing.Color.DarkGreen;
+			this.lCNotUsedCount.Location = new System.Drawing.Point(283, 37);
+			this.lCNotUsedCount.Name = "lCNotUsedCount";
+			this.lCNotUsedCount.Size = new System.Drawing.Size(24, 16);
+			this.lCNotUsedCount.TabIndex = 3;
+			this.lCNotUsedCount.Text = "00";
+			this.label5.AutoSize = true;
+			this.label5.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label5.Location = new System.Drawing.Point(11, 37);
+			this.label5.Name = "label5";
+			this.label5.Size = new System.Drawing.Size(263, 16);
+			this.label5.TabIndex = 2;
+			this.label5.Text = "Из них неиспользованных комплектов:";
+			this.lCCountAll.AutoSize = true;
+			this.lCCountAll.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.lCCountAll.ForeColor = System.Drawing.Color.MidnightBlue;
+			this.lCCountAll.Location = new System.Drawing.Point(283, 16);
+			this.lCCountAll.Name = "lCCountAll";
+			this.lCCountAll.Size = new System.Drawing.Size(24, 16);
+			this.lCCountAll.TabIndex = 1;
+			this.lCCountAll.Text = "00";
+			this.label2.AutoSize = true;
+			this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label2.Location = new System.Drawing.Point(11, 16);
+			this.label2.Name = "label2";
+			this.label2.Size = new System.Drawing.Size(210, 16);
+			this.label2.TabIndex = 0;
+			this.label2.Text = "Количество комплектов всего:";
+			this.lFCount16.AutoSize = true;
+			this.lFCount16.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
+			this.lFCount16.ForeColor = System.Drawing.Color.DarkGreen;
+			this.lFCount16.Location = new System.Drawing.Point(534, 104);
+			this.lFCount16.Name = "lFCount16";
+			this.lFCount16.Size = new System.Drawing.Size(24, 16);
+			this.lFCount16.TabIndex = 17;
+			this.lFCount16.Text = "00";
+			this.label19.AutoSize = true;
+			this.label19.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.label19.Location = new System.Drawing.Point(340, 104);
+			this.label19.Name = "label19";
+			this.label19.Size = new System.Drawing.Size(144, 16);
+			this.label19.TabIndex = 16;
+			this.label19.Text = "Из них заданий №16:";
+			base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+			base.AutoScaleMode = AutoScaleMode.Font;
+			base.ClientSize = new System.Drawing.Size(584, 231);
+			base.Controls.Add(this.panel3);
+			base.Controls.Add(this.panel2);
+			base.Controls.Add(this.panel1);
+			base.FormBorderStyle = FormBorderStyle.FixedSingle;
+			base.MaximizeBox = false;
+			base.MinimizeBox = false;
+			base.Name = "fExport";
+			base.ShowIcon = false;
+			base.ShowInTaskbar = false;
+			base.StartPosition = FormStartPosition.CenterParent;
+			this.Text = "Экспорт";
+			this.panel1.ResumeLayout(false);
+			this.panel4.ResumeLayout(false);
+			this.panel4.PerformLayout();
+			this.panel2.ResumeLayout(false);
+			this.panel3.ResumeLayout(false);
+			this.panel3.PerformLayout();
+			base.ResumeLayout(false);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace PartSrvc.Enums 
+{
+    public static class EnumCollections
+    {
+        /// <summary>
+        /// Values start at 1, so a default(0) value matches no named member and shows an unset
+        /// type.
+        /// </summary>
+        public enum ExpandedAnswersType { 
+            File = 1,
+            Textbox = 2 
+        }
+        public enum AnswersType { 
+            Short = 1,
+            Expanded = 2 
+        }
+    }
+}
