@@ -17,7 +17,7 @@ namespace ExportToVALNOREN_DALLELIN
         {
             // XmlTask is registered as an extra type so derived or polymorphic task elements can
             // be deserialized.
-            Type[] extra = { typeof(XmlTask) };
+            Type[] extra = { typeof(PartSrvc.Models.Entities.XmlTask) };
             xmlSer = new XmlSerializer(typeof(McyPackage), extra);
         }
 

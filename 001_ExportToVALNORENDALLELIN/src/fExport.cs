@@ -138,11 +138,11 @@ namespace ExportToVALNOREN_DALLELIN
 			this.Unused = Enumerable.Count<ParticipantOfflineKoge>(Enumerable.Where<ParticipantOfflineKoge>(fMain.DataPack.Participants, (ParticipantOfflineKoge x) => x.UseFlag == 1));
 			this.Used = Enumerable.Count<ParticipantOfflineKoge>(Enumerable.Where<ParticipantOfflineKoge>(fMain.DataPack.Participants, (ParticipantOfflineKoge x) => x.UseFlag == 2));
 			// Counting the selected lists counts matching answers, one per answer, whatever the
-			// lists hold. Only Text answers with Added set are counted.
+			// lists hold. Only Expanded answers with Added set are counted.
 			this.An131 = Enumerable.Count<List<ExpandedAnswer>>(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
-				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.AnswerType == EnumCollections.AnswersType.Expanded
 				where answs.Added
 				where answs.TaskId == 13
 				where answs.AnswerSubType == 131
@@ -150,7 +150,7 @@ namespace ExportToVALNOREN_DALLELIN
 			this.An132 = Enumerable.Count<List<ExpandedAnswer>>(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
-				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.AnswerType == EnumCollections.AnswersType.Expanded
 				where answs.Added
 				where answs.TaskId == 13
 				where answs.AnswerSubType == 132
@@ -159,21 +159,21 @@ namespace ExportToVALNOREN_DALLELIN
 			this.An14 = Enumerable.Count<List<ExpandedAnswer>>(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
-				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.AnswerType == EnumCollections.AnswersType.Expanded
 				where answs.Added
 				where answs.TaskId == 14
 				select answs.ExpandedAnswers);
 			this.An15 = Enumerable.Count<List<ExpandedAnswer>>(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
-				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.AnswerType == EnumCollections.AnswersType.Expanded
 				where answs.Added
 				where answs.TaskId == 15
 				select answs.ExpandedAnswers);
 			this.An16 = Enumerable.Count<List<ExpandedAnswer>>(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
-				where answs.AnswerType == EnumCollections.AnswersType.Text
+				where answs.AnswerType == EnumCollections.AnswersType.Expanded
 				where answs.Added
 				where answs.TaskId == 16
 				select answs.ExpandedAnswers);
@@ -247,12 +247,6 @@ namespace ExportToVALNOREN_DALLELIN
 				try
 				{
 					string path = this.GetPath();
-					bool flag2 = CommonSettings.StationModuleMode == 0;
-					if (flag2)
-					{
-						// The copy overwrites any file already at the target path.
-						File.Copy(Application.StartupPath + "\\data\\local.inp", path, true);
-					}
 					// CheckPoint is raised and saved to McyPackage.xml in both modes before the
 					// archive is built. A run that fails later still counts, so the next attempt
 					// shows the repeat warning.
@@ -269,6 +263,13 @@ namespace ExportToVALNOREN_DALLELIN
 						{
 							File.Delete(this.GetPath());
 						}
+					}
+					bool flag2 = CommonSettings.StationModuleMode == 0;
+					if (flag2)
+					{
+						// The copy comes after the repeat-export deletion above, so the new archive keeps
+						// the answer files of data\local.inp.
+						File.Copy(Application.StartupPath + "\\data\\local.inp", path, true);
 					}
 					((ParticipantDataPack)fMain.DataPack).ExportTime = DateTime.Now;
 					// Entry names use the system ANSI code page, and UseUnicodeAsNecessary

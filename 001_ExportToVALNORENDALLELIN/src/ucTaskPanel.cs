@@ -767,7 +767,7 @@ namespace ExportToVALNOREN_DALLELIN
             exa.Extension = fi.Extension;
             exa.Data = File.ReadAllBytes(filePath);
             exa.Length = exa.Data.Length;
-            exa.ExpandedAnswersType = EnumCollections.ExpandedAnswersType.Answer;
+            exa.ExpandedAnswersType = EnumCollections.ExpandedAnswersType.File;
 
             // Only a freshly created entry is appended. A reused entry is already in the list.
             if (answer.ExpandedAnswers.Count == 0) answer.ExpandedAnswers.Add(exa);

@@ -14,5 +14,12 @@ namespace PartSrvc.Enums
             Short = 1,
             Expanded = 2 
         }
+        /// <summary>
+        /// Why a kit counts as empty; 0 means it is not empty.
+        /// </summary>
+        public enum AnswersEmpty {
+            fromFile = 1,
+            createFromParts = 2
+        }
     }
 }

@@ -20,8 +20,8 @@ namespace LanreNex.Helper
         }
         public static EnumCollections.ProtocolType GetProtocolType(int protocolType)
         {
-            // Any value other than 2, including 0, maps to Writing.
-            return protocolType == 2 ? EnumCollections.ProtocolType.Oral : EnumCollections.ProtocolType.Writing;
+            // Any value other than 2, including 0, maps to Classic (the written protocol).
+            return protocolType == 2 ? EnumCollections.ProtocolType.Oral : EnumCollections.ProtocolType.Classic;
         }
         public static bool IsOral(int subjectCode)
         {

@@ -202,7 +202,7 @@ namespace ZenneTra.Aes
 
             if (res.Count > 0) return res;
 
-            var kimToVariant = new List<KimToVariant>();
+            var kimToVariant = new List<Rsa.KimToVariant>();
 
             foreach (var v in eKim.Variant.Select(r => r.VariantCode))
             {

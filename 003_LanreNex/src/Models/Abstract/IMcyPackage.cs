@@ -1,4 +1,4 @@
-using LanreNex.Models.Entities;
+using PartSrvc.Models.Entities;
 using System;
 using System.Collections.Generic;
 

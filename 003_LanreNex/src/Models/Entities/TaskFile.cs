@@ -1,4 +1,5 @@
 using LanreNex.Models.Abstract;
+using PartSrvc.Models.Entities;
 using System;
 using System.Collections.Generic;
 
