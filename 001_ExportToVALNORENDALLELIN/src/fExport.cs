@@ -395,7 +395,9 @@ namespace ExportToVALNOREN_DALLELIN
 			// With no participants no page is added, and iTextSharp refuses to close a document
 			// without pages. That exception reaches the general catch in button2_Click after the
 			// archive is already written.
-			Document document = new Document();
+			// No bottom margin: the rows of a full sheet of 20 end near the page bottom, and with the
+			// default 36 pt margin iTextSharp broke the last row onto an extra blank page.
+			Document document = new Document(PageSize.A4, 36f, 36f, 36f, 0f);
 			PdfWriter pdfWriter = PdfWriter.GetInstance(document, new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create));
 			document.Open();
 			int num3 = 1;
@@ -618,7 +620,9 @@ namespace ExportToVALNOREN_DALLELIN
 			{
 				allSheets = num;
 			}
-			Document document = new Document();
+			// No bottom margin: the rows of a full sheet of 20 end near the page bottom, and with the
+			// default 36 pt margin iTextSharp broke the last row onto an extra blank page.
+			Document document = new Document(PageSize.A4, 36f, 36f, 36f, 0f);
 			PdfWriter pdfWriter = PdfWriter.GetInstance(document, new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create));
 			document.Open();
 			int num3 = 1;

@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds the four parts, the stand-ins and the tests, then runs every test under Mono (WinForms under Xvfb).
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build tests/Tests.csproj -nologo -v q
+cd tests/bin/Debug/net48
+MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Tests.dll -appdomains denied
