@@ -178,6 +178,30 @@ namespace Tests
             }
         }
 
+        // The SQL Server stand-in that test.sh starts, with the rows of stubs/TdsServer/tables.txt.
+        private static LanreNex.Models.Entities.ExamManager PrintKim(string password = "secret") => new LanreNex.Models.Entities.ExamManager
+        {
+            PrintKimServerName = "127.0.0.1,14330", PrintKimServerLogin = "station", PrintKimServerPassword = Crypt.Cipher(password), PrintKimDBProject = "PrintKim"
+        };
+
+        [Fact]
+        public void N11_TestReaderConnectionFindsThePrintedBarcodes()
+        {
+            var connection = new TestReaderConnection(PrintKim());
+            Assert.Equal("00001002", connection.GetKimNumByBarcodeC("3500000000002"));
+            Assert.Equal("", connection.GetKimNumByBarcodeC("3500000000009"));
+            Assert.Equal("2500000000001", connection.GetBarcodeABByKimNum("00001001"));
+            Assert.Equal("", connection.GetBarcodeABByKimNum(null));
+            Assert.Throws<System.Data.SqlClient.SqlException>(() => new TestReaderConnection(PrintKim("wrong")).GetKimNumByBarcodeC("3500000000002"));
+        }
+
+        [Fact]
+        public void N11_GetAISProjectsListsTheAccessibleProjectDatabasesNewestFirst()
+        {
+            Assert.Equal(new[] { "Analysis_2026", "Analysis_2025" },
+                new OtherDataBaseConection().GetAISProjects("Data Source=127.0.0.1,14330;User ID=station;Password=secret;Initial Catalog=master"));
+        }
+
         [Fact]
         public void TaskGetFormatPicksTheTaskTypesFormat()
         {
