@@ -10,12 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-    public class PartSrvcTests : IDisposable
+    public class PartSrvcTests : TempFolderTest
     {
-        private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "part-" + Guid.NewGuid())).FullName;
-
-        public void Dispose() => Directory.Delete(dir, true);
-
         private string Write(string name, object value)
         {
             var path = Path.Combine(dir, name);

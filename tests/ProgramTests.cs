@@ -11,12 +11,8 @@ using Xunit;
 
 namespace Tests
 {
-    public class ProgramTests : IDisposable
+    public class ProgramTests : TempFolderTest
     {
-        private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "station-" + Guid.NewGuid())).FullName;
-
-        public void Dispose() => Directory.Delete(dir, true);
-
         private string Answer(string name)
         {
             var path = Path.Combine(dir, name);

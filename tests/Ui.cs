@@ -11,6 +11,14 @@ using LanreNex;
 
 namespace Tests
 {
+    /// <summary>A fresh temporary folder for each test, deleted after it.</summary>
+    public abstract class TempFolderTest : IDisposable
+    {
+        protected readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "test-" + Guid.NewGuid())).FullName;
+
+        public void Dispose() => Directory.Delete(dir, true);
+    }
+
     /// <summary>
     /// Drives the program's forms as a user would: the package is written by the issuer stand-in,
     /// every modal dialog is answered, and private handlers are clicked by name.

@@ -12,15 +12,11 @@ using EKim = ZenneTra.eKim.EKim;
 
 namespace Tests
 {
-    public class ZenneTraTests : IDisposable
+    public class ZenneTraTests : TempFolderTest
     {
         // KIM numbers whose last digit is the right check digit (and one whose is not).
         private const string Kim1 = "12345670", Kim2 = "12345687", BadKim = "12345671";
         private static readonly DateTime Day = new DateTime(2026, 6, 1);
-        private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "kim-" + Guid.NewGuid())).FullName;
-
-        public void Dispose() => Directory.Delete(dir, true);
-
         private string PathOf(params string[] parts) => Path.Combine(new[] { dir }.Concat(parts).ToArray());
 
         /// <summary>A KIM variant of two tasks, each with a spoken preparation and one spoken answer.</summary>
