@@ -183,7 +183,7 @@ namespace Tests
                 var export = new fExport();
                 Assert.Equal("22", Ui.Get<Label>(export, "lCCountAll").Text);
                 Assert.Equal("1", Ui.Get<Label>(export, "lFCount13").Text);
-                Assert.Contains("повторный экспорт", Export(export, dir)[0]);
+                Assert.DoesNotContain(Export(export, dir), t => t.Contains("повторный экспорт"));
                 var name = $"Export_{fMain.MCYPackage.ExamDate}_1234_12_Пакет-1";
                 Assert.Equal(new[] { "131_00001001.py", "McyPackage.xml" }, Entries(Path.Combine(dir, name + ".out")).OrderBy(n => n));
                 Assert.Equal(2, Pages(Path.Combine(dir, "Акт " + name + ".pdf")));

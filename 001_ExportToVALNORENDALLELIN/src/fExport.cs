@@ -247,14 +247,9 @@ namespace ExportToVALNOREN_DALLELIN
 				try
 				{
 					string path = this.GetPath();
-					// CheckPoint is raised and saved to McyPackage.xml in both modes before the
-					// archive is built. A run that fails later still counts, so the next attempt
-					// shows the repeat warning.
-					fMain.MCYPackage.CheckPoint++;
-					XmlProvider xmlProvider = new XmlProvider();
-					xmlProvider.Save(ref fMain.MCYPackage, Application.StartupPath + "\\data\\McyPackage.xml");
-					// A value above 1 means this package was exported before.
-					bool flag3 = fMain.MCYPackage.CheckPoint > 1;
+					// A value above 0 means this package was exported before. The earlier export file is
+					// removed before the new one is written, so the new archive keeps its answer files.
+					bool flag3 = fMain.MCYPackage.CheckPoint > 0;
 					if (flag3)
 					{
 						MessageBox.Show("Обнаружен повторный экспорт файлов в РЦОИ. Предыдущие экспортные файлы, принадлежавшие текущему комплекту (аудитории), будут автоматически удалены из указанной директории.", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -267,10 +262,15 @@ namespace ExportToVALNOREN_DALLELIN
 					bool flag2 = CommonSettings.StationModuleMode == 0;
 					if (flag2)
 					{
-						// The copy comes after the repeat-export deletion above, so the new archive keeps
-						// the answer files of data\local.inp.
+						// The copy overwrites any file already at the target path.
 						File.Copy(Application.StartupPath + "\\data\\local.inp", path, true);
 					}
+					// CheckPoint is raised and saved to McyPackage.xml in both modes before the
+					// archive is built. A run that fails later still counts, so the next attempt
+					// shows the repeat warning.
+					fMain.MCYPackage.CheckPoint++;
+					XmlProvider xmlProvider = new XmlProvider();
+					xmlProvider.Save(ref fMain.MCYPackage, Application.StartupPath + "\\data\\McyPackage.xml");
 					((ParticipantDataPack)fMain.DataPack).ExportTime = DateTime.Now;
 					// Entry names use the system ANSI code page, and UseUnicodeAsNecessary
 					// switches to UTF-8 only for names that code page cannot hold.
