@@ -84,8 +84,6 @@ static class Program
             }
             else if (type == 0x03 && login != null)
                 Execute(w, ReadRpc(body), login);
-            else if (type == 0x01 && login != null)
-                Execute(w, new Dictionary<string, string> { { "@stmt", Encoding.Unicode.GetString(body, BitConverter.ToInt32(body, 0), body.Length - BitConverter.ToInt32(body, 0)) } }, login);
             else
                 Error(w, 40000, "Not supported by the stand-in.");
             WriteMessage(stream, reply.ToArray());
