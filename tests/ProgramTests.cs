@@ -42,6 +42,28 @@ namespace Tests
             return Ui.Answer(() => Ui.Click(export, "button2_Click"), choose ?? (t => t.StartsWith("Экспорт:") ? DialogResult.Cancel : DialogResult.OK)).ToArray();
         }
 
+        /// <summary>
+        /// Opens the export dialog with the main window's button, hands it to act, and tells whether the
+        /// main window takes clicks again after the dialog has closed.
+        /// </summary>
+        private static bool ThroughMain(fMain main, Action<fExport> act)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50, Enabled = true })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var open = Application.OpenForms.OfType<fExport>().FirstOrDefault(f => f.Visible);
+                    if (open == null) return;
+                    timer.Stop();
+                    // Posted, so that the dialog's handlers run from its own message loop as a click's do;
+                    // a dialog that stays open after act is closed, so that a failed export fails the test.
+                    open.BeginInvoke(new Action(() => { act(open); if (!open.IsDisposed) open.Close(); }));
+                };
+                Ui.Click(main, "buttonExport_Click");
+            }
+            return main.Enabled;
+        }
+
         [Fact]
         public void J1_MainWindowShowsOneNumberedRowPerKit_AndASecondStartWarns()
         {
@@ -177,6 +199,8 @@ namespace Tests
             Ui.Package(0, 22);
             using (var main = new fMain())
             {
+                main.Show();
+                Assert.True(ThroughMain(main, open => Ui.Click(open, "button3_Click")));
                 Assert.Contains("Укажите директорию", Assert.Single(Export(new fExport(), "")));
                 Assert.Contains("Отсутствуют загруженные", Assert.Single(Export(new fExport(), dir)));
                 Ui.Load(main.TaskPanels[0], "button131Load_Click", Answer("2500000000001_131_a.py"));
@@ -187,8 +211,10 @@ namespace Tests
                 var name = $"Export_{fMain.MCYPackage.ExamDate}_1234_12_Пакет-1";
                 Assert.Equal(new[] { "131_00001001.py", "McyPackage.xml" }, Entries(Path.Combine(dir, name + ".out")).OrderBy(n => n));
                 Assert.Equal(2, Pages(Path.Combine(dir, "Акт " + name + ".pdf")));
-                var seen = Export(new fExport(), dir);
+                string[] seen = null;
+                Assert.True(ThroughMain(main, open => seen = Export(open, dir)));
                 Assert.Contains("повторный экспорт", seen[0]);
+                Assert.Contains("Экспорт завершен", seen.Last());
                 Assert.Contains("131_00001001.py", Entries(Path.Combine(dir, name + ".out")));
             }
         }

@@ -48,10 +48,12 @@ namespace Tests
         {
             var seen = new List<string>();
             var answered = new HashSet<Form>();
+            // Only the dialogs that the action opens are answered, not one that was open before it.
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !before.Contains(f)).ToList())
                 {
                     if (form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) is FileDialog picker)
                     {

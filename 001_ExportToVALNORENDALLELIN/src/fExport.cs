@@ -398,7 +398,8 @@ namespace ExportToVALNOREN_DALLELIN
 			// No bottom margin: the rows of a full sheet of 20 end near the page bottom, and with the
 			// default 36 pt margin iTextSharp broke the last row onto an extra blank page.
 			Document document = new Document(PageSize.A4, 36f, 36f, 36f, 0f);
-			PdfWriter pdfWriter = PdfWriter.GetInstance(document, new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create));
+			FileStream stream = new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create);
+			PdfWriter pdfWriter = PdfWriter.GetInstance(document, stream);
 			document.Open();
 			int num3 = 1;
 			TaskBatchDataPack taskBatchDataPack = new TaskBatchDataPack();
@@ -430,6 +431,8 @@ namespace ExportToVALNOREN_DALLELIN
 			}
 			document.Close();
 			pdfWriter.Close();
+			// The iTextSharp port leaves the stream open on Close, and a repeat export could not overwrite the act.
+			stream.Close();
 		}
 
 		/// <summary>
@@ -623,7 +626,8 @@ namespace ExportToVALNOREN_DALLELIN
 			// No bottom margin: the rows of a full sheet of 20 end near the page bottom, and with the
 			// default 36 pt margin iTextSharp broke the last row onto an extra blank page.
 			Document document = new Document(PageSize.A4, 36f, 36f, 36f, 0f);
-			PdfWriter pdfWriter = PdfWriter.GetInstance(document, new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create));
+			FileStream stream = new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create);
+			PdfWriter pdfWriter = PdfWriter.GetInstance(document, stream);
 			document.Open();
 			int num3 = 1;
 			TaskBatchXml taskBatchXml = new TaskBatchXml();
@@ -654,6 +658,8 @@ namespace ExportToVALNOREN_DALLELIN
 			}
 			document.Close();
 			pdfWriter.Close();
+			// The iTextSharp port leaves the stream open on Close, and a repeat export could not overwrite the act.
+			stream.Close();
 		}
 
 		/// <summary>

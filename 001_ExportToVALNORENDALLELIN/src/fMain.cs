@@ -112,6 +112,8 @@ namespace ExportToVALNOREN_DALLELIN
         {
             using (var export = new fExport())
                 export.ShowDialog(this);
+            // fExport closes itself with Dispose instead of Close, which under Mono leaves this window disabled.
+            Enabled = true;
         }
 
         private void InitializeComponent()
