@@ -36,8 +36,10 @@ namespace Tests
             Assert.Equal(code, KimComputations.GetEan13("9 1234567", EnumCollections.Subjects.Dallelin));
             Assert.Equal("1234567", KimComputations.GetKimNumberFromBarcode(code));
             Assert.Equal("123", KimComputations.GetKimNumberFromBarcode("123"));
-            Assert.Throws<Exception>(() => KimComputations.GetEan13(1, (EnumCollections.Subjects)100));
-            Assert.Throws<ArgumentOutOfRangeException>(() => KimComputations.GetEan13("123", EnumCollections.Subjects.Rus));
+            Assert.Throws<Exception>(() => KimComputations.GetEan13(10, (EnumCollections.Subjects)100));
+            Assert.Equal(KimComputations.GetEan13(10, EnumCollections.Subjects.Math), KimComputations.GetEan13("10", EnumCollections.Subjects.Math));
+            foreach (var outOfRange in new Action[] { () => KimComputations.GetEan13(5, EnumCollections.Subjects.Math), () => KimComputations.GetEan13(123456789, EnumCollections.Subjects.Math), () => KimComputations.GetEan13("123456789", EnumCollections.Subjects.Math) })
+                Assert.Equal("Номер КИМ должен быть в диапазоне от 10 до 99999999", Assert.Throws<Exception>(outOfRange).Message);
 
             Assert.True(KimComputations.CheckCRC(12345670));
             Assert.False(KimComputations.CheckCRC(12345671));

@@ -199,6 +199,8 @@ namespace Tests
             Assert.Equal("", typography.GetAnyForDateSubjectVariant(Day, 25, 1));
             Assert.Equal("В связках не найден вариант 9.", typography.GetAnyForDateSubjectVariant(Day, 25, 9));
             Assert.StartsWith("В связках не найдена дата экзамена", typography.GetAnyForDateSubjectVariant(Day.AddDays(1), 25, 1));
+            typography.OrderList[0].examTechnologyCode[0].exam.Add(new Exam { SubjectCode = 29, ExamDate = Day.ToString("yyyy.MM.dd"), regions = { new Region { Code = 77 } } });
+            Assert.Equal("В связках не найден вариант 1.", typography.GetAnyForDateSubjectVariant(Day, 29, 1));
             Assert.Empty(typography.CheckKimNombers());
             Assert.Contains(BadKim, Typography(BadKim).CheckKimNombers().Single());
             Assert.Equal("Не найдено ни одного XML файла.", new typographyCypher().Load(Directory.CreateDirectory(PathOf("no-xml")).FullName).Single());
@@ -227,6 +229,7 @@ namespace Tests
             }
             Assert.Equal(3, new EKimAES().Encript(null, null, 0, "").Count);
             Assert.StartsWith("Не верное значение параметра region", new EKimAES().Encript(ekim, new CsvList(), 93, "").Single());
+            Assert.Equal("Нет вариантов для КИМ", new EKimAES().Encript(ekim, Csv(Row(Kim1, 1, 77), Row(Kim2, 2, 23)), 5, "Информатика").Single());
             EKim none = null;
             Assert.Equal("Не верный параметр", new EKimAES().Decrypt(ref none).Single());
             File.WriteAllBytes(PathOf("empty.aes"), new byte[] { 8, 1 });

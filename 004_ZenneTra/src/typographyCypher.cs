@@ -582,7 +582,7 @@ namespace ZenneTra
                         exams1.AddRange(l1);
 
                         // поиск по вариантам
-                        foreach (Exam exam in technologyCode.exam)
+                        foreach (Exam exam in l1)
                         {
                             foreach (Region r2 in exam.regions)
                             {

@@ -5,26 +5,19 @@ namespace LanreNex.Helper
 {
     public static class KimComputations
     {
-        /// <summary>
-        /// The range check uses &amp;&amp;, so it can never be true and nothing is ever rejected
-        /// here.
-        /// </summary>
         public static string GetEan13(int kimNum, Enums.EnumCollections.Subjects subject)
         {
-            if (kimNum < 10 && kimNum > 99999999)
+            if (kimNum < 10 || kimNum > 99999999)
                 throw new Exception("Номер КИМ должен быть в диапазоне от 10 до 99999999");
             return GenerateEan13(kimNum, subject);
         }
 
         public static string GetEan13(string kimNum, Enums.EnumCollections.Subjects subject)
         {
-            // Spaces are removed first. Substring(1, 7) then needs at least 8 characters, or it
-            // throws ArgumentOutOfRangeException.
+            // Spaces are removed first.
             kimNum = kimNum.Replace(" ", String.Empty);
-            if (kimNum.Length < 2 && kimNum.Length > 8)
+            if (kimNum.Length < 2 || kimNum.Length > 8)
                 throw new Exception("Номер КИМ должен быть в диапазоне от 10 до 99999999");
-            // Drops the first character and keeps the next seven: "12345678" becomes 2345678.
-            kimNum = kimNum.Substring(1, 7);
             return GenerateEan13(Int32.Parse(kimNum), subject);
         }
 

@@ -209,7 +209,7 @@ namespace ZenneTra.Aes
                 kimToVariant.AddRange(csv.GetKimToVariant(v, region));
             }
 
-            if (kimToVariant != null)
+            if (kimToVariant.Count > 0)
             {
                 kimAes = new KimAES()
                 {
