@@ -142,9 +142,10 @@ namespace Tests
                     var stream = new StreamWithProgress(file, 10000, 4096);
                     stream.ProgressChanged += (s, e) => reports.Add((e.CurBytes, e.Length));
                     for (int i = 0; i < 3; i++) stream.Write(new byte[4], 0, 4);
+                    new MemoryStream(new byte[5]).CopyTo(stream);
                 }
-                Assert.Equal(new[] { 4096L, 8192L, 10000L }, reports.Select(r => r.Item1));
-                Assert.Equal(12, new FileInfo(path).Length);
+                Assert.Equal(new[] { 4096L, 8192L, 10000L, 10000L }, reports.Select(r => r.Item1));
+                Assert.Equal(17, new FileInfo(path).Length);
             }
             finally { File.Delete(path); }
         }

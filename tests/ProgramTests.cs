@@ -108,6 +108,16 @@ namespace Tests
                 Assert.Contains("успешно добавлен", Assert.Single(seen));
                 Assert.Equal(new[] { "14_00001001.py" }, Entries(Path.Combine(Ui.Data, "local.inp")));
                 Assert.Contains("<FileNew14>14_00001001.py</FileNew14>", File.ReadAllText(Path.Combine(Ui.Data, "McyPackage.xml")));
+
+                // An archive that already holds the picked file under its own path refuses it on the retry too:
+                // the error is shown once.
+                var held = Answer("2500000000002_14_b.py");
+                using (var archive = ZipFile.Read(Path.Combine(Ui.Data, "local.inp")))
+                {
+                    archive.AddFile(held);
+                    archive.Save();
+                }
+                Assert.Single(Ui.Load(main.TaskPanels[1], "button14Load_Click", held), t => t.Contains("Ошибка при добавлении файла"));
             }
         }
 

@@ -19,6 +19,15 @@ namespace Tests
         private static readonly DateTime Day = new DateTime(2026, 6, 1);
         private string PathOf(params string[] parts) => Path.Combine(new[] { dir }.Concat(parts).ToArray());
 
+        /// <summary>Runs the call with the temporary folder as the current one, for relative paths.</summary>
+        private T InDir<T>(Func<T> call)
+        {
+            var current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try { return call(); }
+            finally { Environment.CurrentDirectory = current; }
+        }
+
         /// <summary>A KIM variant of two tasks, each with a spoken preparation and one spoken answer.</summary>
         private static Kim KimOf(int variant) => new Kim(new Variant
         {
@@ -98,6 +107,7 @@ namespace Tests
             var back = new zenneTra.Kim.kimXML();
             Assert.Empty(back.Load(xml));
             Assert.Equal(8, back.Variant.VariantCode);
+            Assert.Contains("не найден", new zenneTra.Kim.kimXML().Load(PathOf("none.xml")).Single());
         }
 
         [Fact]
@@ -115,6 +125,9 @@ namespace Tests
             Assert.Equal(new[] { Day }, list.GetDatesList());
             Assert.Equal(new[] { 25, 29 }, list.GetSubjectList().OrderBy(s => s));
             Assert.Equal(new[] { 8 }, list.GetVariantList(29, Day));
+            // A second scan, of the same library named relative to the current folder, replaces the records.
+            Assert.Empty(InDir(() => list.UpdateKimRecordsFromXMLLibrary("lib")));
+            Assert.Equal(new[] { Path.Combine("lib", "a", "7.xml"), Path.Combine("lib", "b", "c", "8.XML") }, list.records.Select(r => r.KimPath).OrderBy(p => p));
 
             list.Save(dir);
             Assert.Equal(2, new KimList().Load(dir).Count);
@@ -132,7 +145,7 @@ namespace Tests
             Assert.Equal((25, 7, Day), (variant.SubjectCode, variant.VariantCode, variant.ExamDate));
             Assert.Equal(File.ReadAllBytes(PathOf("7.pdf")), variant.PdfFile);
             Assert.Equal(File.ReadAllBytes(PathOf("7_t2_ans.wav")), variant.Tasks[1].Preparations[0].Answers[0].AudioFile);
-            Assert.Equal(1000, variant.Tasks[0].Preparations[0].Duration);
+            Assert.Equal(1500, variant.Tasks[0].Preparations[0].Duration);
 
             File.Delete(PathOf("7_t2_ans.wav"));
             Assert.Equal($"Файл {PathOf("7_t2_ans.wav")} не найден", KimToEKim.convertToEKim(KimOf(7), ref variant, folder).Single());
@@ -181,6 +194,15 @@ namespace Tests
             csv.records[0].KimNo = BadKim;
             Assert.Contains(BadKim, csv.CheckKimNombers().Single());
             Assert.Equal("Не найдено ни одного CSV файла", new CsvList().Load(Directory.CreateDirectory(PathOf("no-csv")).FullName).Single());
+
+            // A header row and a row with a letter in a number field are reported; the folder may be relative.
+            File.WriteAllLines(PathOf("csv", "bindings.csv"), new[] { "Экз;Предмет;Дата;КИМ;ШК;;;;Вариант;Регион", Row(Kim1, 1, 77), "x" + Row(Kim2, 2, 77) });
+            var withHeader = new CsvList();
+            var errors = InDir(() => withHeader.Load("csv"));
+            Assert.Equal(2, errors.Count);
+            Assert.Contains("контрольной суммы", errors[0]);
+            Assert.Contains("формат поля", errors[1]);
+            Assert.Equal(Kim1, withHeader.records.Single().KimNo);
         }
 
         [Fact]
@@ -203,6 +225,7 @@ namespace Tests
             Assert.Equal("В связках не найден вариант 1.", typography.GetAnyForDateSubjectVariant(Day, 29, 1));
             Assert.Empty(typography.CheckKimNombers());
             Assert.Contains(BadKim, Typography(BadKim).CheckKimNombers().Single());
+            Assert.Equal(2, Typography("", Kim1, "x").CheckKimNombers().Count);
             Assert.Equal("Не найдено ни одного XML файла.", new typographyCypher().Load(Directory.CreateDirectory(PathOf("no-xml")).FullName).Single());
         }
 
@@ -232,6 +255,9 @@ namespace Tests
             Assert.Equal("Нет вариантов для КИМ", new EKimAES().Encript(ekim, Csv(Row(Kim1, 1, 77), Row(Kim2, 2, 23)), 5, "Информатика").Single());
             EKim none = null;
             Assert.Equal("Не верный параметр", new EKimAES().Decrypt(ref none).Single());
+            var aes = new AesHelper();
+            aes.GenerateKey();
+            Assert.Equal(new byte[] { 1, 2, 3 }, aes.Decrypt(aes.Encrypt(new byte[] { 1, 2, 3 })));
             File.WriteAllBytes(PathOf("empty.aes"), new byte[] { 8, 1 });
             Assert.StartsWith("Ошибка чтения файла", new EKimAES().Load(PathOf("empty.aes")).Single());
         }
@@ -251,6 +277,13 @@ namespace Tests
             Assert.Empty(loaded.Decript(ref back));
             Assert.Equal(ekim.Variant[1].Tasks[1].Preparations[0].AudioFile, back.Variant[1].Tasks[1].Preparations[0].AudioFile);
 
+            // Without the private key the package is not read, and the call says so.
+            var keyless = new EKimRSA();
+            Assert.Empty(keyless.Load(PathOf("e.rsa")));
+            Assert.Single(keyless.Decript(ref back));
+            var rsa = new RsaHelper();
+            Assert.Equal(new byte[] { 1, 2, 3 }, rsa.Decript(rsa.Encript(new byte[] { 1, 2, 3 })));
+
             loaded.kimRsa.encriptedData[0] ^= 1;
             Assert.Equal("Не верная контрольная сумма.", loaded.Decript(ref back).Single());
             Assert.Equal(2, new EKimRSA().Encript(null, null, 77).Count);
@@ -268,6 +301,19 @@ namespace Tests
             Assert.Contains("не помечен как Сериализуемый", Assert.Throws<ApplicationException>(() => new CsvList().Serializer()).Message);
             Assert.Contains("не помечен как Сериализуемый", Assert.Throws<ApplicationException>(() => PureSerializer.SaveFile(PathOf("x.bin"), new CsvList())).Message);
             Assert.StartsWith("Ошибка чтения файла", Assert.Throws<ApplicationException>(() => PureSerializer.LoadFile<EKim>(PathOf("none.bin"))).Message);
+
+            // A file holding another kind of object is refused before any of it is built.
+            PureSerializer.SaveFile(PathOf("other.bin"), new Other());
+            Assert.Throws<ApplicationException>(() => PureSerializer.LoadFile<EKim>(PathOf("other.bin")));
+            Assert.False(Other.Built);
+        }
+
+        [Serializable]
+        private class Other
+        {
+            public static bool Built;
+            [System.Runtime.Serialization.OnDeserialized]
+            private void OnBuilt(System.Runtime.Serialization.StreamingContext context) => Built = true;
         }
     }
 }

@@ -31,12 +31,13 @@ namespace ExportToVALNOREN_DALLELIN
 
             try
             {
-                StreamReader sr = new StreamReader(_path);
+                using (StreamReader sr = new StreamReader(_path))
+                {
+                    package = xmlSer.Deserialize(sr) as McyPackage;
 
-                package = xmlSer.Deserialize(sr) as McyPackage;
-
-                sr.Close();
-                sr.Dispose();
+                    sr.Close();
+                    sr.Dispose();
+                }
             }
             catch (InvalidOperationException)
             {

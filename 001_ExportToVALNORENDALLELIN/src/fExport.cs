@@ -345,6 +345,7 @@ namespace ExportToVALNOREN_DALLELIN
 					bool flag10 = fOpenDirectory.DialogResult == DialogResult.OK;
 					if (flag10)
 					{
+						fOpenDirectory.Dispose();
 						// OK opens the export folder in Explorer.
 						Process.Start(this.folderBrowserDialog1.SelectedPath);
 					}
@@ -399,40 +400,47 @@ namespace ExportToVALNOREN_DALLELIN
 			// default 36 pt margin iTextSharp broke the last row onto an extra blank page.
 			Document document = new Document(PageSize.A4, 36f, 36f, 36f, 0f);
 			FileStream stream = new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create);
-			PdfWriter pdfWriter = PdfWriter.GetInstance(document, stream);
-			document.Open();
-			int num3 = 1;
-			TaskBatchDataPack taskBatchDataPack = new TaskBatchDataPack();
-			int num4 = 0;
-			foreach (ParticipantOfflineKoge item in fMain.DataPack.Participants)
+			try
 			{
-				// num3 is the 1-based position. A batch is flushed at every multiple of 20 and at
-				// the last item, so 45 participants flush at 20, 40 and 45.
-				int num5 = num3 % 20;
-				int count4 = fMain.DataPack.Participants.Count;
-				bool flag2 = num5 == 0 || num3 == count4;
-				if (flag2)
+				PdfWriter pdfWriter = PdfWriter.GetInstance(document, stream);
+				document.Open();
+				int num3 = 1;
+				TaskBatchDataPack taskBatchDataPack = new TaskBatchDataPack();
+				int num4 = 0;
+				foreach (ParticipantOfflineKoge item in fMain.DataPack.Participants)
 				{
-					num4++;
-					taskBatchDataPack.Participants.Add(item);
-					taskBatchDataPack.SheetAll = allSheets;
-					taskBatchDataPack.SheetCurrent = num4;
-					this.FillActDataPack(document, taskBatchDataPack);
-					// The same batch object is reused, so it is emptied after each sheet.
-					taskBatchDataPack.Participants.Clear();
-					taskBatchDataPack.SheetAll = 0;
-					taskBatchDataPack.SheetCurrent = 0;
+					// num3 is the 1-based position. A batch is flushed at every multiple of 20 and at
+					// the last item, so 45 participants flush at 20, 40 and 45.
+					int num5 = num3 % 20;
+					int count4 = fMain.DataPack.Participants.Count;
+					bool flag2 = num5 == 0 || num3 == count4;
+					if (flag2)
+					{
+						num4++;
+						taskBatchDataPack.Participants.Add(item);
+						taskBatchDataPack.SheetAll = allSheets;
+						taskBatchDataPack.SheetCurrent = num4;
+						this.FillActDataPack(document, taskBatchDataPack);
+						// The same batch object is reused, so it is emptied after each sheet.
+						taskBatchDataPack.Participants.Clear();
+						taskBatchDataPack.SheetAll = 0;
+						taskBatchDataPack.SheetCurrent = 0;
+					}
+					else
+					{
+						taskBatchDataPack.Participants.Add(item);
+					}
+					num3++;
 				}
-				else
-				{
-					taskBatchDataPack.Participants.Add(item);
-				}
-				num3++;
+				document.Close();
+				pdfWriter.Close();
 			}
-			document.Close();
-			pdfWriter.Close();
-			// The iTextSharp port leaves the stream open on Close, and a repeat export could not overwrite the act.
-			stream.Close();
+			finally
+			{
+				// The iTextSharp port leaves the stream open on Close, and a repeat export, or one after a
+				// failed act, could not overwrite the act.
+				stream.Close();
+			}
 		}
 
 		/// <summary>
@@ -627,39 +635,46 @@ namespace ExportToVALNOREN_DALLELIN
 			// default 36 pt margin iTextSharp broke the last row onto an extra blank page.
 			Document document = new Document(PageSize.A4, 36f, 36f, 36f, 0f);
 			FileStream stream = new FileStream(this.folderBrowserDialog1.SelectedPath + "\\Акт " + fileName + ".pdf", FileMode.Create);
-			PdfWriter pdfWriter = PdfWriter.GetInstance(document, stream);
-			document.Open();
-			int num3 = 1;
-			TaskBatchXml taskBatchXml = new TaskBatchXml();
-			int num4 = 0;
-			foreach (XmlTask item in fMain.MCYPackage.Tasks)
+			try
 			{
-				// Flushes at every 20th task and at the last one, and each flush produces one
-				// sheet.
-				int num5 = num3 % 20;
-				int count4 = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
-				bool flag2 = num5 == 0 || num3 == count4;
-				if (flag2)
+				PdfWriter pdfWriter = PdfWriter.GetInstance(document, stream);
+				document.Open();
+				int num3 = 1;
+				TaskBatchXml taskBatchXml = new TaskBatchXml();
+				int num4 = 0;
+				foreach (XmlTask item in fMain.MCYPackage.Tasks)
 				{
-					num4++;
-					taskBatchXml.Tasks.Add(item);
-					taskBatchXml.SheetAll = allSheets;
-					taskBatchXml.SheetCurrent = num4;
-					this.FillActXml(document, taskBatchXml);
-					taskBatchXml.Tasks.Clear();
-					taskBatchXml.SheetAll = 0;
-					taskBatchXml.SheetCurrent = 0;
+					// Flushes at every 20th task and at the last one, and each flush produces one
+					// sheet.
+					int num5 = num3 % 20;
+					int count4 = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
+					bool flag2 = num5 == 0 || num3 == count4;
+					if (flag2)
+					{
+						num4++;
+						taskBatchXml.Tasks.Add(item);
+						taskBatchXml.SheetAll = allSheets;
+						taskBatchXml.SheetCurrent = num4;
+						this.FillActXml(document, taskBatchXml);
+						taskBatchXml.Tasks.Clear();
+						taskBatchXml.SheetAll = 0;
+						taskBatchXml.SheetCurrent = 0;
+					}
+					else
+					{
+						taskBatchXml.Tasks.Add(item);
+					}
+					num3++;
 				}
-				else
-				{
-					taskBatchXml.Tasks.Add(item);
-				}
-				num3++;
+				document.Close();
+				pdfWriter.Close();
 			}
-			document.Close();
-			pdfWriter.Close();
-			// The iTextSharp port leaves the stream open on Close, and a repeat export could not overwrite the act.
-			stream.Close();
+			finally
+			{
+				// The iTextSharp port leaves the stream open on Close, and a repeat export, or one after a
+				// failed act, could not overwrite the act.
+				stream.Close();
+			}
 		}
 
 		/// <summary>

@@ -700,6 +700,7 @@ namespace ExportToVALNOREN_DALLELIN
                 fm.ShowDialog();
                 // Only Cancel stops the load. Any other dialog result lets it continue.
                 if (fm.DialogResult == DialogResult.Cancel) ret = false;
+                fm.Dispose();
             }
 
             return ret;
@@ -719,6 +720,7 @@ namespace ExportToVALNOREN_DALLELIN
                 fMessageCheckIdInFile fm = new fMessageCheckIdInFile(task.Replace("_", ""), fileName, "В имени файла не найден номер задания:");
                 fm.ShowDialog();
                 if (fm.DialogResult == DialogResult.Cancel) ret = false;
+                fm.Dispose();
             }
 
             return ret;
@@ -1230,7 +1232,7 @@ namespace ExportToVALNOREN_DALLELIN
         private void KimRefuseDataPack()
         {
             var Kim = this.Tag as ParticipantOfflineKoge;
-            fMain.DataPack.UpdateTime = DateTime.Today;
+            fMain.DataPack.UpdateTime = DateTime.Now;
 
             //фиксируем неиспользованный комплект
             if (buttonKimRefused.Tag.ToString() == "0")
@@ -1405,11 +1407,11 @@ namespace ExportToVALNOREN_DALLELIN
             {
                 //Удаление файла из архива
                 RemoveFromArchive(fileName);
+                // Raised before the nested call, so a second failure there shows the error
+                // instead of retrying again; the nested call leaves TryCount at 0.
+                TryCount = TryCount + 1;
                 //Повторная попытка добавления
                 AddToArchive(fileDirectory, fileName);
-                // This runs after the nested call returns, so TryCount is 1 once a retry has
-                // completed, whatever the nested call set.
-                TryCount = TryCount + 1;
             }
 
         }

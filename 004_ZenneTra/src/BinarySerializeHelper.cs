@@ -1,5 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace ZenneTra
@@ -39,11 +43,34 @@ namespace ZenneTra
 
             using (MemoryStream memStream = new MemoryStream(arrBytes))
             {
-                BinaryFormatter binFormatter = new BinaryFormatter();
+                BinaryFormatter binFormatter = new BinaryFormatter { Binder = new KnownTypesBinder() };
                 memStream.Position = 0;
                 return (T)binFormatter.Deserialize(memStream);
             }
 
+        }
+    }
+
+    /// <summary>
+    /// Допускает при десериализации только типы, из которых состоят файлы библиотеки: её собственные типы,
+    /// простые типы, строки, даты и списки из них; любой другой тип в данных отклоняется.
+    /// </summary>
+    internal sealed class KnownTypesBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            var type = Assembly.Load(assemblyName).GetType(typeName);
+            if (type == null || !Known(type)) throw new SerializationException($"Тип {typeName} не допускается.");
+            return type;
+        }
+
+        private static bool Known(Type type)
+        {
+            if (type.IsArray) return Known(type.GetElementType());
+            if (type.IsGenericType)
+                return (type.Namespace == "System.Collections.Generic" || type.GetGenericTypeDefinition() == typeof(BindingList<>))
+                       && type.GetGenericArguments().All(Known);
+            return type.Assembly == typeof(KnownTypesBinder).Assembly || type.IsPrimitive || type == typeof(string) || type == typeof(DateTime);
         }
     }
 }

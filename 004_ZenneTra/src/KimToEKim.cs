@@ -76,7 +76,7 @@ namespace ZenneTra
                         ekim.Tasks[taskCount].Preparations.Add(new eKim.Preparation()
                         {
                             Number = preparation.Number,
-                            Duration = (int)preparation.Duration.TotalMinutes * 1000,
+                            Duration = (int)(preparation.Duration.TotalMinutes * 1000),
                             PDFPageNumber = preparation.PDFPageNumber
                         }
                         );
@@ -99,7 +99,7 @@ namespace ZenneTra
                             ekim.Tasks[taskCount].Preparations[prepCount].Answers.Add(new eKim.Answer()
                             {
                                 Number = answer.Number,
-                                Duration = (int)answer.Duration.TotalMinutes * 1000,
+                                Duration = (int)(answer.Duration.TotalMinutes * 1000),
                                 PDFPageNumber = answer.PDFPageNumber
                             }
                             );

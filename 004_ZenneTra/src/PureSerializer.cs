@@ -57,7 +57,7 @@ namespace ZenneTra
             {
                 try
                 {
-                    BinaryFormatter formatter = new BinaryFormatter();
+                    BinaryFormatter formatter = new BinaryFormatter { Binder = new KnownTypesBinder() };
                     memoryStream.Write(byteArray, 0, byteArray.Length);
                     memoryStream.Seek(0, SeekOrigin.Begin);
                     resultObject = formatter.Deserialize(memoryStream);
@@ -117,7 +117,7 @@ namespace ZenneTra
                 {
                     using (GZipStream gZipStream = new GZipStream(fs, CompressionMode.Decompress))
                     {
-                        BinaryFormatter formatter = new BinaryFormatter();
+                        BinaryFormatter formatter = new BinaryFormatter { Binder = new KnownTypesBinder() };
 
                         result = (T)formatter.Deserialize(gZipStream);
                         // завершение работы с потоками

@@ -678,8 +678,10 @@ namespace ZenneTra
         {
             // перевожу строковый номер в массив интов
             int[] kimNoToInt = new int[8];
+            int number;
+            if (!int.TryParse(kimNo, out number)) return false;
             for (int i = 0; i < kimNoToInt.Length; i++)
-                kimNoToInt[i] = (int)Math.Truncate(int.Parse(kimNo) / Math.Pow(10, i) % 10);
+                kimNoToInt[i] = (int)Math.Truncate(number / Math.Pow(10, i) % 10);
 
             // считаю контрольную сумму по четным итерациям в 3 раза больше чем по нечетным
             int sum = kimNoToInt[2] + kimNoToInt[4] + kimNoToInt[6] + 3 * (kimNoToInt[1] + kimNoToInt[3] + kimNoToInt[5] + kimNoToInt[7]);

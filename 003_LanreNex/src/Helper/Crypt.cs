@@ -50,7 +50,8 @@ namespace LanreNex.Helper
                 var cs = new CryptoStream(ms, des.CreateDecryptor(Key, IV), CryptoStreamMode.Read);
                 var sr = new StreamReader(cs);
                 _decryptStr = sr.ReadToEnd();
-                _decryptStr=_decryptStr.Replace("Скажи-ка дядя", "");
+                if (_decryptStr.EndsWith("Скажи-ка дядя", StringComparison.Ordinal))
+                    _decryptStr = _decryptStr.Substring(0, _decryptStr.Length - "Скажи-ка дядя".Length);
                 ms.Close(); ms.Dispose();
             }
             return _decryptStr;

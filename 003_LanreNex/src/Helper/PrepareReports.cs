@@ -164,7 +164,7 @@ namespace LanreNex.Helper
                                 id = file.DesktopResponse.StationNumber.ToString(),
                                 protocol = prot.ProtocolID,
                                 protocolmessage = prot.ProtocolEvent.Description,
-                                expert = $"{ex.Surname} {ex.Name} {ex.Surname}"
+                                expert = $"{ex.Surname} {ex.Name} {ex.Secondname}"
                             });
                         }
                         else
@@ -175,7 +175,7 @@ namespace LanreNex.Helper
                                 id = file.DesktopResponse.StationNumber.ToString(),
                                 protocol = prot.ProtocolID,
                                 countstrings = prot.ProtocolStrings.Count,
-                                expert = $"{ex.Surname} {ex.Name} {ex.Surname}"
+                                expert = $"{ex.Surname} {ex.Name} {ex.Secondname}"
                             });
                         }
                     }
@@ -209,7 +209,7 @@ namespace LanreNex.Helper
                             id = file.DesktopResponse.StationNumber.ToString(),
                             protocol = prot.ProtocolID,
                             countstrings = prot.ProtocolStrings.Count,
-                            expert = string.Format("{0} {1} {2}", ex.Surname, ex.Name, ex.Surname)
+                            expert = string.Format("{0} {1} {2}", ex.Surname, ex.Name, ex.Secondname)
                         });
                     }
                     else if (prot.ProtocolEvent.DesktopImported == true && prot.ProtocolEvent.DesktopEvent == false)
@@ -220,7 +220,7 @@ namespace LanreNex.Helper
                             id = file.DesktopResponse.StationNumber.ToString(),
                             protocol = prot.ProtocolID,
                             countstrings = prot.ProtocolStrings.Count,
-                            expert = string.Format("{0} {1} {2}", ex.Surname, ex.Name, ex.Surname)
+                            expert = string.Format("{0} {1} {2}", ex.Surname, ex.Name, ex.Secondname)
                         });
                     }
                     else
@@ -231,7 +231,7 @@ namespace LanreNex.Helper
                             id = file.DesktopResponse.StationNumber.ToString(),
                             protocol = prot.ProtocolID,
                             protocolmessage = prot.ProtocolEvent.DesktopDescription,
-                            expert = string.Format("{0} {1} {2}", ex.Surname, ex.Name, ex.Surname)
+                            expert = string.Format("{0} {1} {2}", ex.Surname, ex.Name, ex.Secondname)
                         });
                     }
                 }

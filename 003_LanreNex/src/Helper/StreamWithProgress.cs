@@ -128,7 +128,7 @@ namespace LanreNex.Helper
 
         public override bool CanWrite
         {
-            get { return false; }
+            get { return File.CanWrite; }
         }
 
         public override void Flush()

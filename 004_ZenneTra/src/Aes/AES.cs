@@ -50,9 +50,10 @@ namespace ZenneTra.Aes
             using (T cryptoProvider = new T())
             using (MemoryStream ms = new MemoryStream(data))
             using (CryptoStream cs = new CryptoStream(ms, cryptoProvider.CreateDecryptor(AesKey.key, AesKey.iV), CryptoStreamMode.Read))
+            using (MemoryStream plain = new MemoryStream())
             {
-                decryptedData = new byte[data.Length];
-                cs.Read(decryptedData, 0, data.Length);
+                cs.CopyTo(plain);
+                decryptedData = plain.ToArray();
             }
 
             return decryptedData;

@@ -65,18 +65,18 @@ namespace ZenneTra.Csv
                 DirectoryRecursionScan(path);
                 filesNames = new List<string>();
                 foreach (var s in csvTree)
-                    filesNames.AddRange(Directory.GetFiles(s).ToList().Where(r => r.Contains(file_Format)));
+                    filesNames.AddRange(Directory.GetFiles(s).ToList().Where(r => r.EndsWith(file_Format)));
 
                 if (filesNames.Count == 0)
                     return new List<string> { "Не найдено ни одного CSV файла" };
 
                 foreach (var fileName in filesNames)
                 {
-                    if (!File.Exists(Path.Combine(path, fileName)))
+                    if (!File.Exists(fileName))
                     {
-                        return new List<string> { $"Файл {Path.Combine(path, fileName)} не найденн" };
+                        return new List<string> { $"Файл {fileName} не найденн" };
                     }
-                    using (var fileParser = new TextFieldParser(Path.Combine(path, fileName)))
+                    using (var fileParser = new TextFieldParser(fileName))
                     {
                         fileParser.TextFieldType = FieldType.Delimited;
                         fileParser.SetDelimiters(separator);
@@ -89,17 +89,24 @@ namespace ZenneTra.Csv
                             {
                                 if (CheckCRC(readData[3]))
                                 {
-                                    records.Add(
-                                        new Csv
-                                        {
-                                            UnusedField0 = int.Parse(readData[0]),
-                                            SubjectCode = int.Parse(readData[1]),
-                                            ExamDate = DateTime.ParseExact(readData[2], exam_Date_Format, CultureInfo.InvariantCulture),
-                                            KimNo = readData[3],
-                                            BarCode = readData[4],
-                                            VariantCode = int.Parse(readData[8]),
-                                            RegionCode = int.Parse(readData[9])
-                                        });
+                                    try
+                                    {
+                                        records.Add(
+                                            new Csv
+                                            {
+                                                UnusedField0 = int.Parse(readData[0]),
+                                                SubjectCode = int.Parse(readData[1]),
+                                                ExamDate = DateTime.ParseExact(readData[2], exam_Date_Format, CultureInfo.InvariantCulture),
+                                                KimNo = readData[3],
+                                                BarCode = readData[4],
+                                                VariantCode = int.Parse(readData[8]),
+                                                RegionCode = int.Parse(readData[9])
+                                            });
+                                    }
+                                    catch (FormatException)
+                                    {
+                                        res.Add($"\r\nНеверный формат поля CSV файла\r\n{fileName}:\r\n{recordCounter}_{string.Join(separator, readData)}\r\n");
+                                    }
                                 }
                                 else
                                 {
@@ -264,9 +271,10 @@ namespace ZenneTra.Csv
         public bool CheckCRC(string kimNo)
         {
                 var kim = new int[8];
+                if (!int.TryParse(kimNo, out var number)) return false;
 
                 for (int i = 0; i < kim.Length; i++)
-                    kim[i] = (int)Math.Truncate(int.Parse(kimNo) / Math.Pow(10, i) % 10);
+                    kim[i] = (int)Math.Truncate(number / Math.Pow(10, i) % 10);
 
                 var S = kim[2] + kim[4] + kim[6] + 3 * (kim[1]+ kim[3] + kim[5] + kim[7]);
 

@@ -113,6 +113,8 @@ namespace ZenneTra.Kim
             if (path != null)
             {
                 records.Clear();
+                kimTree.Clear();
+                kimFiles.Clear();
                 DirectoryRecursionScan(path);
                 kimFiles.AddRange(Directory.GetFiles(path).Where(r => r.Contains(file_Format.ToUpper()) || r.Contains(file_Format.ToLower())).ToList()) ;
                 foreach (var dir in kimTree) kimFiles.AddRange(Directory.GetFiles(dir).Where(r => r.Contains(file_Format.ToUpper()) || r.Contains(file_Format.ToLower())).ToList()) ;
@@ -120,15 +122,15 @@ namespace ZenneTra.Kim
                 
                 foreach (string kimFile in kimFiles)
                 {
-                    if (!File.Exists(Path.Combine(path, kimFile))) retVal.Add($"Файл {Path.Combine(path, kimFile)} не найденн");
+                    if (!File.Exists(kimFile)) retVal.Add($"Файл {kimFile} не найденн");
                     var kimXml = new zenneTra.Kim.kimXML();
-                    var xmlError = kimXml.Load(Path.Combine(path, kimFile));
+                    var xmlError = kimXml.Load(kimFile);
                     if (xmlError.Count == 0)
                     {
                         records.Add(new KimRecord()
                         {
                             ExamDate = kimXml.Variant.ExamDate,
-                            KimPath = Path.Combine(path, kimFile),
+                            KimPath = kimFile,
                             SubjectCode = kimXml.Variant.SubjectCode,
                             VariantCode = kimXml.Variant.VariantCode
                         });

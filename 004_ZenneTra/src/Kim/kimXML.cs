@@ -61,7 +61,7 @@ namespace zenneTra.Kim
             try
             {
                 // проверка корректности входных данных
-                if (!File.Exists(path)) return new List<string>();
+                if (!File.Exists(path)) return new List<string>() { $"Файл {path} не найден." };
 
                 // открватие потока и чтение данных
                 using (FileStream fs = File.OpenRead(path))

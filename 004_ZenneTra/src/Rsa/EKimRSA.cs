@@ -130,9 +130,9 @@ namespace ZenneTra.Rsa
             if (crcTest.CheckCRC(kimRsa))
             {
                 RsaHelper rsa = new RsaHelper();
-                rsa.PrivateKey = PrivateKey;
                 try
                 {
+                    rsa.PrivateKey = PrivateKey;
                     kim = BinarySerializeHelper.Deserialize<EKim>(rsa.Decript(kimRsa.encriptedData));
                 } catch (Exception ex)
                 {

@@ -38,6 +38,7 @@ namespace ZenneTra.Rsa
                 Array.Copy(outv, 0, retVal, maxBlockSize * i, maxBlockSize);
             }
 
+            inBlock = new byte[lastBlockLength];
             Array.Copy(dataToEncrypt, maxDataBlock * i, inBlock, 0, lastBlockLength);
 
             outv = rsa.Encrypt(inBlock, false);
