@@ -45,7 +45,7 @@ namespace ZenneTra.Aes
 
         public byte[] Decrypt<T>(byte[] data) where T : SymmetricAlgorithm, new()
         {
-            byte[] decryptedData = new byte[data.Length];
+            byte[] decryptedData;
 
             using (T cryptoProvider = new T())
             using (MemoryStream ms = new MemoryStream(data))
