@@ -39,7 +39,7 @@ namespace Tests
         private string[] Export(fExport export, string folder, Func<string, DialogResult> choose = null)
         {
             Ui.Get<FolderBrowserDialog>(export, "folderBrowserDialog1").SelectedPath = folder;
-            return Ui.Answer(() => Ui.Click(export, "button2_Click"), choose ?? (t => t.StartsWith("Экспорт:") ? DialogResult.Cancel : DialogResult.OK)).ToArray();
+            return Ui.Answer(() => Ui.Click(export, "buttonExport_Click"), choose ?? (t => t.StartsWith("Экспорт:") ? DialogResult.Cancel : DialogResult.OK)).ToArray();
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Tests
             using (var main = new fMain())
             {
                 Assert.Equal(new[] { "1", "2", "3" }, main.TaskPanels.Select(p => Ui.Get<GroupBox>(p, "groupBox1").Text));
-                Assert.Equal("2500000000002", Ui.Get<Label>(main.TaskPanels[1], "label2").Text);
+                Assert.Equal("2500000000002", Ui.Get<Label>(main.TaskPanels[1], "labelTaskName").Text);
                 Assert.Contains("Комплектов: 3", Ui.Get<Label>(main, "labelStatistic").Text);
             }
             using (new Mutex(false, "ExportToVALNOREN_DALLELIN"))
@@ -184,12 +184,12 @@ namespace Tests
                 using (var main = new fMain())
                 {
                     var last = main.TaskPanels[2];
-                    Assert.True(Ui.Get<PictureBox>(last, "pictureBox1").Enabled);
-                    Assert.False(Ui.Get<PictureBox>(main.TaskPanels[0], "pictureBox1").Enabled);
+                    Assert.True(Ui.Get<PictureBox>(last, "pictureBoxDelete").Enabled);
+                    Assert.False(Ui.Get<PictureBox>(main.TaskPanels[0], "pictureBoxDelete").Enabled);
                     var kit = last.Tag as ParticipantOfflineKoge;
-                    Ui.Answer(() => Ui.Click(last, "pictureBox1_Click"), t => DialogResult.Cancel);
+                    Ui.Answer(() => Ui.Click(last, "pictureBoxDelete_Click"), t => DialogResult.Cancel);
                     Assert.Equal(3, main.TaskPanels.Count);
-                    Assert.Contains("2500000000003", Assert.Single(Ui.Answer(() => Ui.Click(last, "pictureBox1_Click"))));
+                    Assert.Contains("2500000000003", Assert.Single(Ui.Answer(() => Ui.Click(last, "pictureBoxDelete_Click"))));
                     Assert.Equal(2, main.TaskPanels.Count);
                     if (mode == 0)
                         Assert.DoesNotContain("2500000000003", File.ReadAllText(Path.Combine(Ui.Data, "McyPackage.xml")));
@@ -210,7 +210,7 @@ namespace Tests
             using (var main = new fMain())
             {
                 main.Show();
-                Assert.True(ThroughMain(main, open => Ui.Click(open, "button3_Click")));
+                Assert.True(ThroughMain(main, open => Ui.Click(open, "buttonCancel_Click")));
                 Assert.Contains("Укажите директорию", Assert.Single(Export(new fExport(), "")));
                 Assert.Contains("Отсутствуют загруженные", Assert.Single(Export(new fExport(), dir)));
                 Ui.Load(main.TaskPanels[0], "button131Load_Click", Answer("2500000000001_131_a.py"));

@@ -42,19 +42,19 @@ namespace ExportToVALNOREN_DALLELIN
 
 		private Panel panel1;
 
-		private Button button1;
+		private Button buttonDirectory;
 
 		private Panel panel4;
 
-		private Label label1;
+		private Label lDirectory;
 
 		private FolderBrowserDialog folderBrowserDialog1;
 
 		private Panel panel2;
 
-		private Button button3;
+		private Button buttonCancel;
 
-		private Button button2;
+		private Button buttonExport;
 
 		private Panel panel3;
 
@@ -101,15 +101,13 @@ namespace ExportToVALNOREN_DALLELIN
 			this.InitializeComponent();
 			// Only modes 0 and 1 fill the counters. Any other mode leaves the designer placeholder
 			// "00" in every label.
-			bool flag = CommonSettings.StationModuleMode == 0;
-			if (flag)
+			if (CommonSettings.StationModuleMode == StationMode.AutomaticSettingUp)
 			{
 				this.LoadXml();
 			}
 			else
 			{
-				bool flag2 = CommonSettings.StationModuleMode == 1;
-				if (flag2)
+				if (CommonSettings.StationModuleMode == StationMode.OfflineCollector)
 				{
 					this.LoadDataPack();
 				}
@@ -197,7 +195,7 @@ namespace ExportToVALNOREN_DALLELIN
 		/// </summary>
 		private string GetPath()
 		{
-			return (CommonSettings.StationModuleMode == 0) ? (this.folderBrowserDialog1.SelectedPath + string.Format("\\Export_{0}_{1}_{2}_{3}.out",
+			return (CommonSettings.StationModuleMode == StationMode.AutomaticSettingUp) ? (this.folderBrowserDialog1.SelectedPath + string.Format("\\Export_{0}_{1}_{2}_{3}.out",
 			                                                   new object[]
 			                                                   {
 				                                                   fMain.MCYPackage.ExamDate,
@@ -207,35 +205,33 @@ namespace ExportToVALNOREN_DALLELIN
 			                                                   })) : (this.folderBrowserDialog1.SelectedPath + string.Format("\\Export_{0}_{1}_{2}_{3}.out",
 			                                                                                                                 new object[]
 			                                                                                                                 {
-				                                                                                                                 ((ParticipantDataPack)fMain.DataPack).ExamDate.ToString("yyyy.MM.dd"),
-				                                                                                                                 ((ParticipantDataPack)fMain.DataPack).SchoolCode,
-				                                                                                                                 ((ParticipantDataPack)fMain.DataPack).AuditoryCode,
+				                                                                                                                 fMain.DataPack.ExamDate.ToString("yyyy.MM.dd"),
+				                                                                                                                 fMain.DataPack.SchoolCode,
+				                                                                                                                 fMain.DataPack.AuditoryCode,
 				                                                                                                                 fMain.DataPack.PackageName
 			                                                                                                                 }));
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void buttonDirectory_Click(object sender, EventArgs e)
 		{
 			// The dialog result is ignored. Cancelling after an earlier pick keeps the earlier
 			// SelectedPath.
 			this.folderBrowserDialog1.ShowDialog();
-			bool flag = this.folderBrowserDialog1.SelectedPath.Length != 0;
-			if (flag)
+			if (this.folderBrowserDialog1.SelectedPath.Length != 0)
 			{
-				this.label1.Text = this.folderBrowserDialog1.SelectedPath;
+				this.lDirectory.Text = this.folderBrowserDialog1.SelectedPath;
 			}
 		}
 
-		private void button3_Click(object sender, EventArgs e)
+		private void buttonCancel_Click(object sender, EventArgs e)
 		{
 			// Closes the dialog without exporting.
 			base.Dispose();
 		}
 
-		private void button2_Click(object sender, EventArgs e)
+		private void buttonExport_Click(object sender, EventArgs e)
 		{
-			bool flag = this.folderBrowserDialog1.SelectedPath.Length == 0;
-			if (flag)
+			if (this.folderBrowserDialog1.SelectedPath.Length == 0)
 			{
 				MessageBox.Show("Укажите директорию для экспорта", "Экспорт", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
@@ -249,18 +245,15 @@ namespace ExportToVALNOREN_DALLELIN
 					string path = this.GetPath();
 					// A value above 0 means this package was exported before. The earlier export file is
 					// removed before the new one is written, so the new archive keeps its answer files.
-					bool flag3 = fMain.MCYPackage.CheckPoint > 0;
-					if (flag3)
+					if (fMain.MCYPackage.CheckPoint > 0)
 					{
 						MessageBox.Show("Обнаружен повторный экспорт файлов в РЦОИ. Предыдущие экспортные файлы, принадлежавшие текущему комплекту (аудитории), будут автоматически удалены из указанной директории.", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-						bool flag4 = File.Exists(this.GetPath());
-						if (flag4)
+						if (File.Exists(this.GetPath()))
 						{
 							File.Delete(this.GetPath());
 						}
 					}
-					bool flag2 = CommonSettings.StationModuleMode == 0;
-					if (flag2)
+					if (CommonSettings.StationModuleMode == StationMode.AutomaticSettingUp)
 					{
 						// The copy overwrites any file already at the target path.
 						File.Copy(Application.StartupPath + "\\data\\local.inp", path, true);
@@ -271,7 +264,7 @@ namespace ExportToVALNOREN_DALLELIN
 					fMain.MCYPackage.CheckPoint++;
 					XmlProvider xmlProvider = new XmlProvider();
 					xmlProvider.Save(ref fMain.MCYPackage, Application.StartupPath + "\\data\\McyPackage.xml");
-					((ParticipantDataPack)fMain.DataPack).ExportTime = DateTime.Now;
+					fMain.DataPack.ExportTime = DateTime.Now;
 					// Entry names use the system ANSI code page, and UseUnicodeAsNecessary
 					// switches to UTF-8 only for names that code page cannot hold.
 					// CompressionLevel None stores files uncompressed.
@@ -282,8 +275,7 @@ namespace ExportToVALNOREN_DALLELIN
 						zipFile.Password = "ARCHIVE_PASSWORD_PLACEHOLDER";
 						zipFile.UseUnicodeAsNecessary = true;
 						zipFile.CompressionLevel = Ionic.Zlib.CompressionLevel.None;
-						bool flag5 = CommonSettings.StationModuleMode == 0;
-						if (flag5)
+						if (CommonSettings.StationModuleMode == StationMode.AutomaticSettingUp)
 						{
 							ZipEntry zipEntry = zipFile.AddFile(Application.StartupPath + "\\data\\McyPackage.xml");
 							// AddFile keeps the source directory path in the entry name by
@@ -292,41 +284,38 @@ namespace ExportToVALNOREN_DALLELIN
 						}
 						else
 						{
-							bool flag6 = CommonSettings.StationModuleMode == 1;
-							if (flag6)
+							if (CommonSettings.StationModuleMode == StationMode.OfflineCollector)
 							{
 								// The pack file name comes from MCYPackage.PackId even in mode 1.
-								string text = string.Format("{0}.pack9", fMain.MCYPackage.PackId);
-								ZipEntry zipEntry2 = zipFile.AddFile(Path.Combine(new string[]
+								string packFileName = string.Format("{0}.pack9", fMain.MCYPackage.PackId);
+								ZipEntry packEntry = zipFile.AddFile(Path.Combine(new string[]
 								{
 									AisDirectories.ApplicationStartupPath,
 									AisDirectories.DataPackPath,
-									text
+									packFileName
 								}));
-								zipEntry2.FileName = text;
+								packEntry.FileName = packFileName;
 								foreach (ParticipantOfflineKoge participantOffline in fMain.DataPack.Participants)
 								{
 									// Participants with UseFlag 0 contribute no .part9 file. Flags
 									// 1 and 2 do.
-									bool flag7 = participantOffline.UseFlag == 0;
-									if (!flag7)
+									if (participantOffline.UseFlag != 0)
 									{
-										string text2 = string.Format("{0}.part9", ((ParticipantOffline)participantOffline).GUID);
-										ZipEntry zipEntry3 = zipFile.AddFile(Path.Combine(new string[]
+										string partFileName = string.Format("{0}.part9", participantOffline.GUID);
+										ZipEntry partEntry = zipFile.AddFile(Path.Combine(new string[]
 										{
 											AisDirectories.ApplicationStartupPath,
 											AisDirectories.DataPackPath,
-											text2
+											partFileName
 										}));
-										zipEntry3.FileName = text2;
+										partEntry.FileName = partFileName;
 									}
 								}
 							}
 						}
 						zipFile.Save();
 					}
-					bool flag8 = CommonSettings.StationModuleMode == 0;
-					if (flag8)
+					if (CommonSettings.StationModuleMode == StationMode.AutomaticSettingUp)
 					{
 						// The PDF is named "Акт <archive name>.pdf" and goes into the same folder
 						// as the archive.
@@ -334,16 +323,14 @@ namespace ExportToVALNOREN_DALLELIN
 					}
 					else
 					{
-						bool flag9 = CommonSettings.StationModuleMode == 1;
-						if (flag9)
+						if (CommonSettings.StationModuleMode == StationMode.OfflineCollector)
 						{
 							this.ReportPdfDataPack(Path.GetFileNameWithoutExtension(path));
 						}
 					}
 					fOpenDirectory fOpenDirectory = new fOpenDirectory();
 					fOpenDirectory.ShowDialog();
-					bool flag10 = fOpenDirectory.DialogResult == DialogResult.OK;
-					if (flag10)
+					if (fOpenDirectory.DialogResult == DialogResult.OK)
 					{
 						fOpenDirectory.Dispose();
 						// OK opens the export folder in Explorer.
@@ -351,8 +338,7 @@ namespace ExportToVALNOREN_DALLELIN
 					}
 					else
 					{
-						bool flag11 = fOpenDirectory.DialogResult == DialogResult.Cancel;
-						if (flag11)
+						if (fOpenDirectory.DialogResult == DialogResult.Cancel)
 						{
 							fOpenDirectory.Dispose();
 						}
@@ -380,22 +366,19 @@ namespace ExportToVALNOREN_DALLELIN
 		private void ReportPdfDataPack(string fileName)
 		{
 			int count = Enumerable.Count<ParticipantOfflineKoge>(fMain.DataPack.Participants);
-			int count2 = Enumerable.Count<ParticipantOfflineKoge>(fMain.DataPack.Participants);
-			int num = count / 20;
-			int num2 = count2 % 20;
+			int fullSheets = count / 20;
 			int allSheets;
-			bool flag = num2 > 0;
-			if (flag)
+			if (count % 20 > 0)
 			{
-				allSheets = num + 1;
+				allSheets = fullSheets + 1;
 			}
 			else
 			{
-				allSheets = num;
+				allSheets = fullSheets;
 			}
 			// With no participants no page is added, and iTextSharp refuses to close a document
-			// without pages. That exception reaches the general catch in button2_Click after the
-			// archive is already written.
+			// without pages. That exception reaches the general catch in buttonExport_Click after
+			// the archive is already written.
 			// No bottom margin: the rows of a full sheet of 20 end near the page bottom, and with the
 			// default 36 pt margin iTextSharp broke the last row onto an extra blank page.
 			Document document = new Document(PageSize.A4, 36f, 36f, 36f, 0f);
@@ -404,22 +387,19 @@ namespace ExportToVALNOREN_DALLELIN
 			{
 				PdfWriter pdfWriter = PdfWriter.GetInstance(document, stream);
 				document.Open();
-				int num3 = 1;
+				int position = 1;
 				TaskBatchDataPack taskBatchDataPack = new TaskBatchDataPack();
-				int num4 = 0;
+				int sheet = 0;
 				foreach (ParticipantOfflineKoge item in fMain.DataPack.Participants)
 				{
-					// num3 is the 1-based position. A batch is flushed at every multiple of 20 and at
+					// position counts from 1. A batch is flushed at every multiple of 20 and at
 					// the last item, so 45 participants flush at 20, 40 and 45.
-					int num5 = num3 % 20;
-					int count4 = fMain.DataPack.Participants.Count;
-					bool flag2 = num5 == 0 || num3 == count4;
-					if (flag2)
+					if (position % 20 == 0 || position == count)
 					{
-						num4++;
+						sheet++;
 						taskBatchDataPack.Participants.Add(item);
 						taskBatchDataPack.SheetAll = allSheets;
-						taskBatchDataPack.SheetCurrent = num4;
+						taskBatchDataPack.SheetCurrent = sheet;
 						this.FillActDataPack(document, taskBatchDataPack);
 						// The same batch object is reused, so it is emptied after each sheet.
 						taskBatchDataPack.Participants.Clear();
@@ -430,7 +410,7 @@ namespace ExportToVALNOREN_DALLELIN
 					{
 						taskBatchDataPack.Participants.Add(item);
 					}
-					num3++;
+					position++;
 				}
 				document.Close();
 				pdfWriter.Close();
@@ -462,7 +442,7 @@ namespace ExportToVALNOREN_DALLELIN
 			// phrase2 stays as spaces. Its paragraph fixes the header row that the next three
 			// fields share through -27.
 			string phrase2 = "      ";
-			phrase = ((ParticipantDataPack)fMain.DataPack).SchoolCode.ToString();
+			phrase = fMain.DataPack.SchoolCode.ToString();
 			Paragraph paragraph = new Paragraph(new Phrase(string.Format("Лист {0} из {1}",
 			                                                             taskBatch.SheetCurrent,
 			                                                             taskBatch.SheetAll),
@@ -478,7 +458,7 @@ namespace ExportToVALNOREN_DALLELIN
 			paragraph3.IndentationLeft = 45f;
 			paragraph3.SpacingBefore = -27f;
 			report.Add(paragraph3);
-			Paragraph paragraph4 = new Paragraph(new Phrase(((ParticipantDataPack)fMain.DataPack).AuditoryCode, font));
+			Paragraph paragraph4 = new Paragraph(new Phrase(fMain.DataPack.AuditoryCode, font));
 			paragraph4.IndentationLeft = 135f;
 			paragraph4.SpacingBefore = -27f;
 			report.Add(paragraph4);
@@ -518,7 +498,7 @@ namespace ExportToVALNOREN_DALLELIN
 			paragraph13.IndentationLeft = 497f;
 			paragraph13.SpacingBefore = 2f;
 			report.Add(paragraph13);
-			int num = 0;
+			int row = 0;
 			foreach (ParticipantOfflineKoge participantOffline in taskBatch.Participants)
 			{
 				Paragraph paragraph14 = new Paragraph(new Phrase(participantOffline.KimBarcode, font));
@@ -531,41 +511,35 @@ namespace ExportToVALNOREN_DALLELIN
 				Paragraph paragraph20 = new Paragraph(new Phrase(" ", font));
 				// First throws if a participant has no answer for task 13, 14, 15 or 16. Every
 				// participant must carry all four, or the whole act fails.
-				AnswerKoge answerKoge = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 13);
-				bool flag = answerKoge.Added;
-				if (flag)
+				AnswerKoge answer13 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 13);
+				if (answer13.Added)
 				{
 					// Subtype 131 ticks the first task-13 column and 132 the second. Any other
 					// subtype ticks neither.
-					bool flag2 = answerKoge.AnswerSubType == 131;
-					if (flag2)
+					if (answer13.AnswerSubType == 131)
 					{
 						paragraph16 = new Paragraph(new Phrase("X", font));
 					}
 					else
 					{
-						bool flag3 = answerKoge.AnswerSubType == 132;
-						if (flag3)
+						if (answer13.AnswerSubType == 132)
 						{
 							paragraph17 = new Paragraph(new Phrase("X", font));
 						}
 					}
 				}
-				AnswerKoge answerKoge2 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 14);
-				bool added = answerKoge2.Added;
-				if (added)
+				AnswerKoge answer14 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 14);
+				if (answer14.Added)
 				{
 					paragraph18 = new Paragraph(new Phrase("X", font));
 				}
-				AnswerKoge answerKoge3 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 15);
-				bool added2 = answerKoge3.Added;
-				if (added2)
+				AnswerKoge answer15 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 15);
+				if (answer15.Added)
 				{
 					paragraph19 = new Paragraph(new Phrase("X", font));
 				}
-				AnswerKoge answerKoge4 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 16);
-				bool added3 = answerKoge4.Added;
-				if (added3)
+				AnswerKoge answer16 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 16);
+				if (answer16.Added)
 				{
 					paragraph20 = new Paragraph(new Phrase("X", font));
 				}
@@ -579,8 +553,7 @@ namespace ExportToVALNOREN_DALLELIN
 				// The first row climbs 230 pt from the totals block into the table area. Later
 				// rows sit 1.83 pt below the previous one, and the mark columns share the row
 				// through -27.
-				bool flag4 = num == 0;
-				if (flag4)
+				if (row == 0)
 				{
 					paragraph14.SpacingBefore = -230f;
 					paragraph15.SpacingBefore = -27f;
@@ -607,7 +580,7 @@ namespace ExportToVALNOREN_DALLELIN
 				report.Add(paragraph18);
 				report.Add(paragraph19);
 				report.Add(paragraph20);
-				num++;
+				row++;
 			}
 		}
 
@@ -618,18 +591,15 @@ namespace ExportToVALNOREN_DALLELIN
 		private void ReportPdfXml(string fileName)
 		{
 			int count = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
-			int count2 = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
-			int num = count / 20;
-			int num2 = count2 % 20;
+			int fullSheets = count / 20;
 			int allSheets;
-			bool flag = num2 > 0;
-			if (flag)
+			if (count % 20 > 0)
 			{
-				allSheets = num + 1;
+				allSheets = fullSheets + 1;
 			}
 			else
 			{
-				allSheets = num;
+				allSheets = fullSheets;
 			}
 			// No bottom margin: the rows of a full sheet of 20 end near the page bottom, and with the
 			// default 36 pt margin iTextSharp broke the last row onto an extra blank page.
@@ -639,22 +609,19 @@ namespace ExportToVALNOREN_DALLELIN
 			{
 				PdfWriter pdfWriter = PdfWriter.GetInstance(document, stream);
 				document.Open();
-				int num3 = 1;
+				int position = 1;
 				TaskBatchXml taskBatchXml = new TaskBatchXml();
-				int num4 = 0;
+				int sheet = 0;
 				foreach (XmlTask item in fMain.MCYPackage.Tasks)
 				{
 					// Flushes at every 20th task and at the last one, and each flush produces one
 					// sheet.
-					int num5 = num3 % 20;
-					int count4 = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
-					bool flag2 = num5 == 0 || num3 == count4;
-					if (flag2)
+					if (position % 20 == 0 || position == count)
 					{
-						num4++;
+						sheet++;
 						taskBatchXml.Tasks.Add(item);
 						taskBatchXml.SheetAll = allSheets;
-						taskBatchXml.SheetCurrent = num4;
+						taskBatchXml.SheetCurrent = sheet;
 						this.FillActXml(document, taskBatchXml);
 						taskBatchXml.Tasks.Clear();
 						taskBatchXml.SheetAll = 0;
@@ -664,7 +631,7 @@ namespace ExportToVALNOREN_DALLELIN
 					{
 						taskBatchXml.Tasks.Add(item);
 					}
-					num3++;
+					position++;
 				}
 				document.Close();
 				pdfWriter.Close();
@@ -740,7 +707,7 @@ namespace ExportToVALNOREN_DALLELIN
 			paragraph11.IndentationLeft = 492f;
 			paragraph11.SpacingBefore = 2f;
 			report.Add(paragraph11);
-			int num = 0;
+			int row = 0;
 			foreach (IXmlTask iXmlTask in taskBatch.Tasks)
 			{
 				Paragraph paragraph12 = new Paragraph(new Phrase(iXmlTask.BarcodeAB, font));
@@ -758,8 +725,7 @@ namespace ExportToVALNOREN_DALLELIN
 				paragraph17.IndentationLeft = 305f;
 				// The first row climbs 172 pt into the table area. Later rows follow 1.83 pt
 				// apart.
-				bool flag = num == 0;
-				if (flag)
+				if (row == 0)
 				{
 					paragraph12.SpacingBefore = -172f;
 					paragraph13.SpacingBefore = -27f;
@@ -783,14 +749,13 @@ namespace ExportToVALNOREN_DALLELIN
 				report.Add(paragraph15);
 				report.Add(paragraph16);
 				report.Add(paragraph17);
-				num++;
+				row++;
 			}
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
@@ -800,13 +765,13 @@ namespace ExportToVALNOREN_DALLELIN
 		private void InitializeComponent()
 		{
 			this.panel1 = new Panel();
-			this.button1 = new Button();
+			this.buttonDirectory = new Button();
 			this.panel4 = new Panel();
-			this.label1 = new Label();
+			this.lDirectory = new Label();
 			this.folderBrowserDialog1 = new FolderBrowserDialog();
 			this.panel2 = new Panel();
-			this.button3 = new Button();
-			this.button2 = new Button();
+			this.buttonCancel = new Button();
+			this.buttonExport = new Button();
 			this.panel3 = new Panel();
 			this.lFCount13 = new Label();
 			this.label17 = new Label();
@@ -831,7 +796,7 @@ namespace ExportToVALNOREN_DALLELIN
 			this.panel2.SuspendLayout();
 			this.panel3.SuspendLayout();
 			base.SuspendLayout();
-			this.panel1.Controls.Add(this.button1);
+			this.panel1.Controls.Add(this.buttonDirectory);
 			this.panel1.Controls.Add(this.panel4);
 			this.panel1.Dock = DockStyle.Top;
 			this.panel1.Location = new System.Drawing.Point(0, 0);
@@ -839,54 +804,54 @@ namespace ExportToVALNOREN_DALLELIN
 			this.panel1.Name = "panel1";
 			this.panel1.Size = new System.Drawing.Size(584, 48);
 			this.panel1.TabIndex = 10;
-			this.button1.Cursor = Cursors.Hand;
-			this.button1.Location = new System.Drawing.Point(4, 12);
-			this.button1.Margin = new Padding(2);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(81, 22);
-			this.button1.TabIndex = 0;
-			this.button1.Text = "Директория";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += this.button1_Click;
+			this.buttonDirectory.Cursor = Cursors.Hand;
+			this.buttonDirectory.Location = new System.Drawing.Point(4, 12);
+			this.buttonDirectory.Margin = new Padding(2);
+			this.buttonDirectory.Name = "buttonDirectory";
+			this.buttonDirectory.Size = new System.Drawing.Size(81, 22);
+			this.buttonDirectory.TabIndex = 0;
+			this.buttonDirectory.Text = "Директория";
+			this.buttonDirectory.UseVisualStyleBackColor = true;
+			this.buttonDirectory.Click += this.buttonDirectory_Click;
 			this.panel4.AutoScroll = true;
 			this.panel4.BorderStyle = BorderStyle.FixedSingle;
-			this.panel4.Controls.Add(this.label1);
+			this.panel4.Controls.Add(this.lDirectory);
 			this.panel4.Location = new System.Drawing.Point(88, 4);
 			this.panel4.Margin = new Padding(2);
 			this.panel4.Name = "panel4";
 			this.panel4.Size = new System.Drawing.Size(494, 41);
 			this.panel4.TabIndex = 2;
-			this.label1.AutoSize = true;
-			this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
-			this.label1.Location = new System.Drawing.Point(2, 3);
-			this.label1.Margin = new Padding(2, 0, 2, 0);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(20, 17);
-			this.label1.TabIndex = 1;
-			this.label1.Text = ".\\\\";
-			this.panel2.Controls.Add(this.button3);
-			this.panel2.Controls.Add(this.button2);
+			this.lDirectory.AutoSize = true;
+			this.lDirectory.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.2f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+			this.lDirectory.Location = new System.Drawing.Point(2, 3);
+			this.lDirectory.Margin = new Padding(2, 0, 2, 0);
+			this.lDirectory.Name = "lDirectory";
+			this.lDirectory.Size = new System.Drawing.Size(20, 17);
+			this.lDirectory.TabIndex = 1;
+			this.lDirectory.Text = ".\\\\";
+			this.panel2.Controls.Add(this.buttonCancel);
+			this.panel2.Controls.Add(this.buttonExport);
 			this.panel2.Dock = DockStyle.Bottom;
 			this.panel2.Location = new System.Drawing.Point(0, 183);
 			this.panel2.Name = "panel2";
 			this.panel2.Size = new System.Drawing.Size(584, 48);
 			this.panel2.TabIndex = 11;
-			this.button3.Cursor = Cursors.Hand;
-			this.button3.Location = new System.Drawing.Point(147, 13);
-			this.button3.Name = "button3";
-			this.button3.Size = new System.Drawing.Size(75, 23);
-			this.button3.TabIndex = 1;
-			this.button3.Text = "Отмена";
-			this.button3.UseVisualStyleBackColor = true;
-			this.button3.Click += this.button3_Click;
-			this.button2.Cursor = Cursors.Hand;
-			this.button2.Location = new System.Drawing.Point(35, 12);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(75, 23);
-			this.button2.TabIndex = 0;
-			this.button2.Text = "Экспорт";
-			this.button2.UseVisualStyleBackColor = true;
-			this.button2.Click += this.button2_Click;
+			this.buttonCancel.Cursor = Cursors.Hand;
+			this.buttonCancel.Location = new System.Drawing.Point(147, 13);
+			this.buttonCancel.Name = "buttonCancel";
+			this.buttonCancel.Size = new System.Drawing.Size(75, 23);
+			this.buttonCancel.TabIndex = 1;
+			this.buttonCancel.Text = "Отмена";
+			this.buttonCancel.UseVisualStyleBackColor = true;
+			this.buttonCancel.Click += this.buttonCancel_Click;
+			this.buttonExport.Cursor = Cursors.Hand;
+			this.buttonExport.Location = new System.Drawing.Point(35, 12);
+			this.buttonExport.Name = "buttonExport";
+			this.buttonExport.Size = new System.Drawing.Size(75, 23);
+			this.buttonExport.TabIndex = 0;
+			this.buttonExport.Text = "Экспорт";
+			this.buttonExport.UseVisualStyleBackColor = true;
+			this.buttonExport.Click += this.buttonExport_Click;
 			this.panel3.BorderStyle = BorderStyle.FixedSingle;
 			this.panel3.Controls.Add(this.lFCount16);
 			this.panel3.Controls.Add(this.label19);

@@ -25,7 +25,7 @@ namespace ExportToVALNOREN_DALLELIN
             this.textBox131 = new System.Windows.Forms.TextBox();
             this.button131Load = new System.Windows.Forms.Button();
             this.buttonKimRefused = new System.Windows.Forms.Button();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.pictureBoxDelete = new System.Windows.Forms.PictureBox();
             this.button15Refused = new System.Windows.Forms.Button();
             this.panel16 = new System.Windows.Forms.Panel();
             this.textBox16 = new System.Windows.Forms.TextBox();
@@ -37,7 +37,7 @@ namespace ExportToVALNOREN_DALLELIN
             this.textBox14 = new System.Windows.Forms.TextBox();
             this.button14Refused = new System.Windows.Forms.Button();
             this.button14Load = new System.Windows.Forms.Button();
-            this.label2 = new System.Windows.Forms.Label();
+            this.labelTaskName = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
@@ -45,7 +45,7 @@ namespace ExportToVALNOREN_DALLELIN
             this.groupBox1.SuspendLayout();
             this.panel132.SuspendLayout();
             this.panel131.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxDelete)).BeginInit();
             this.panel16.SuspendLayout();
             this.panel15.SuspendLayout();
             this.panel14.SuspendLayout();
@@ -58,12 +58,12 @@ namespace ExportToVALNOREN_DALLELIN
             this.groupBox1.Controls.Add(this.button13Refused);
             this.groupBox1.Controls.Add(this.panel132);
             this.groupBox1.Controls.Add(this.panel131);
-            this.groupBox1.Controls.Add(this.pictureBox1);
+            this.groupBox1.Controls.Add(this.pictureBoxDelete);
             this.groupBox1.Controls.Add(this.button15Refused);
             this.groupBox1.Controls.Add(this.panel16);
             this.groupBox1.Controls.Add(this.panel15);
             this.groupBox1.Controls.Add(this.panel14);
-            this.groupBox1.Controls.Add(this.label2);
+            this.groupBox1.Controls.Add(this.labelTaskName);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.groupBox1.Location = new System.Drawing.Point(0, 0);
@@ -173,19 +173,19 @@ namespace ExportToVALNOREN_DALLELIN
             this.buttonKimRefused.UseVisualStyleBackColor = true;
             this.buttonKimRefused.Click += new System.EventHandler(this.buttonKimRefused_Click);
             // 
-            // pictureBox1
+            // pictureBoxDelete
             // 
-            this.pictureBox1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBox1.Enabled = false;
-            this.pictureBox1.Image = global::ExportToVALNOREN_DALLELIN.Properties.Resources.remove_9283;
-            this.pictureBox1.InitialImage = null;
-            this.pictureBox1.Location = new System.Drawing.Point(5, 12);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(16, 16);
-            this.pictureBox1.TabIndex = 0;
-            this.pictureBox1.TabStop = false;
-            this.pictureBox1.Visible = false;
-            this.pictureBox1.Click += new System.EventHandler(this.pictureBox1_Click);
+            this.pictureBoxDelete.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.pictureBoxDelete.Enabled = false;
+            this.pictureBoxDelete.Image = global::ExportToVALNOREN_DALLELIN.Properties.Resources.remove_9283;
+            this.pictureBoxDelete.InitialImage = null;
+            this.pictureBoxDelete.Location = new System.Drawing.Point(5, 12);
+            this.pictureBoxDelete.Name = "pictureBoxDelete";
+            this.pictureBoxDelete.Size = new System.Drawing.Size(16, 16);
+            this.pictureBoxDelete.TabIndex = 0;
+            this.pictureBoxDelete.TabStop = false;
+            this.pictureBoxDelete.Visible = false;
+            this.pictureBoxDelete.Click += new System.EventHandler(this.pictureBoxDelete_Click);
             // 
             // button15Refused
             // 
@@ -327,16 +327,16 @@ namespace ExportToVALNOREN_DALLELIN
             this.button14Load.UseVisualStyleBackColor = true;
             this.button14Load.Click += new System.EventHandler(this.button14Load_Click);
             // 
-            // label2
+            // labelTaskName
             // 
-            this.label2.AutoSize = true;
-            this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.label2.ForeColor = System.Drawing.Color.Firebrick;
-            this.label2.Location = new System.Drawing.Point(7, 31);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(140, 24);
-            this.label2.TabIndex = 0;
-            this.label2.Text = "0000000000000";
+            this.labelTaskName.AutoSize = true;
+            this.labelTaskName.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.labelTaskName.ForeColor = System.Drawing.Color.Firebrick;
+            this.labelTaskName.Location = new System.Drawing.Point(7, 31);
+            this.labelTaskName.Name = "labelTaskName";
+            this.labelTaskName.Size = new System.Drawing.Size(140, 24);
+            this.labelTaskName.TabIndex = 0;
+            this.labelTaskName.Text = "0000000000000";
             // 
             // label1
             // 
@@ -376,7 +376,7 @@ namespace ExportToVALNOREN_DALLELIN
             this.panel132.PerformLayout();
             this.panel131.ResumeLayout(false);
             this.panel131.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxDelete)).EndInit();
             this.panel16.ResumeLayout(false);
             this.panel16.PerformLayout();
             this.panel15.ResumeLayout(false);
@@ -389,7 +389,7 @@ namespace ExportToVALNOREN_DALLELIN
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Button button14Load;
         private System.Windows.Forms.Button button15Load;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label labelTaskName;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Panel panel15;
         private System.Windows.Forms.Panel panel14;
@@ -397,7 +397,7 @@ namespace ExportToVALNOREN_DALLELIN
         private System.Windows.Forms.Button button15Refused;
         private System.Windows.Forms.Button button14Refused;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox pictureBoxDelete;
         private System.Windows.Forms.Button buttonKimRefused;
         private System.Windows.Forms.Button button16Load;
         private System.Windows.Forms.TextBox textBox14;

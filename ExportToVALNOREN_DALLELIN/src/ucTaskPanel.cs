@@ -26,7 +26,7 @@ namespace ExportToVALNOREN_DALLELIN
             TaskName = name;
 
             groupBox1.Text = count.ToString();
-            label2.Text = TaskName;
+            labelTaskName.Text = TaskName;
             // Rows alternate by number: even rows are Gainsboro and odd rows are WhiteSmoke.
             if (count % 2 == 0)
             {
@@ -162,8 +162,8 @@ namespace ExportToVALNOREN_DALLELIN
             // it.
             if ((this.Tag as XmlTask).Added)
             {
-                pictureBox1.Enabled = true;
-                pictureBox1.Visible = true;
+                pictureBoxDelete.Enabled = true;
+                pictureBoxDelete.Visible = true;
             }
         }
 
@@ -311,8 +311,8 @@ namespace ExportToVALNOREN_DALLELIN
             // CanDelete alone decides whether the delete icon appears.
             if (Kim.CanDelete)
             {
-                pictureBox1.Enabled = true;
-                pictureBox1.Visible = true;
+                pictureBoxDelete.Enabled = true;
+                pictureBoxDelete.Visible = true;
             }
         }
 
@@ -1065,7 +1065,7 @@ namespace ExportToVALNOREN_DALLELIN
         }
 
         //удаление комплекта
-        private void pictureBox1_Click(object sender, EventArgs e)
+        private void pictureBoxDelete_Click(object sender, EventArgs e)
         {
             //для Конфигуратора
             if (CommonSettings.StationModuleMode == StationMode.AutomaticSettingUp)
