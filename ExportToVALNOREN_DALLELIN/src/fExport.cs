@@ -443,72 +443,72 @@ namespace ExportToVALNOREN_DALLELIN
 			// fields share through -27.
 			string phrase2 = "      ";
 			phrase = fMain.DataPack.SchoolCode.ToString();
-			Paragraph paragraph = new Paragraph(new Phrase(string.Format("Лист {0} из {1}",
-			                                                             taskBatch.SheetCurrent,
-			                                                             taskBatch.SheetAll),
-			                                               font));
-			paragraph.IndentationLeft = 415f;
-			paragraph.SpacingBefore = 25f;
-			report.Add(paragraph);
-			Paragraph paragraph2 = new Paragraph(new Phrase(phrase2, font));
-			paragraph2.IndentationLeft = 22f;
-			paragraph2.SpacingBefore = 28f;
-			report.Add(paragraph2);
-			Paragraph paragraph3 = new Paragraph(new Phrase(phrase, font));
-			paragraph3.IndentationLeft = 45f;
-			paragraph3.SpacingBefore = -27f;
-			report.Add(paragraph3);
-			Paragraph paragraph4 = new Paragraph(new Phrase(fMain.DataPack.AuditoryCode, font));
-			paragraph4.IndentationLeft = 135f;
-			paragraph4.SpacingBefore = -27f;
-			report.Add(paragraph4);
-			Paragraph paragraph5 = new Paragraph(new Phrase(fMain.DataPack.PackageName, font));
-			paragraph5.IndentationLeft = 222f;
-			paragraph5.SpacingBefore = -27f;
-			report.Add(paragraph5);
-			Paragraph paragraph6 = new Paragraph(new Phrase(this.Used.ToString(), font));
-			paragraph6.IndentationLeft = 497f;
-			paragraph6.SpacingBefore = 35f;
-			report.Add(paragraph6);
-			Paragraph paragraph7 = new Paragraph(new Phrase(this.Unused.ToString(), font));
-			paragraph7.IndentationLeft = 497f;
-			paragraph7.SpacingBefore = 3f;
-			report.Add(paragraph7);
-			Paragraph paragraph8 = new Paragraph(new Phrase(this.An131.ToString(), font));
-			paragraph8.IndentationLeft = 497f;
-			paragraph8.SpacingBefore = 1f;
-			report.Add(paragraph8);
-			Paragraph paragraph9 = new Paragraph(new Phrase(this.An132.ToString(), font));
-			paragraph9.IndentationLeft = 497f;
-			paragraph9.SpacingBefore = 2f;
-			report.Add(paragraph9);
-			Paragraph paragraph10 = new Paragraph(new Phrase(this.An14.ToString(), font));
-			paragraph10.IndentationLeft = 497f;
-			paragraph10.SpacingBefore = 2f;
-			report.Add(paragraph10);
-			Paragraph paragraph11 = new Paragraph(new Phrase(this.An15.ToString(), font));
-			paragraph11.IndentationLeft = 497f;
-			paragraph11.SpacingBefore = 2f;
-			report.Add(paragraph11);
-			Paragraph paragraph12 = new Paragraph(new Phrase(this.An16.ToString(), font));
-			paragraph12.IndentationLeft = 497f;
-			paragraph12.SpacingBefore = 2f;
-			report.Add(paragraph12);
-			Paragraph paragraph13 = new Paragraph(new Phrase((this.An131 + this.An132 + this.An14 + this.An15 + this.An16).ToString(), font));
-			paragraph13.IndentationLeft = 497f;
-			paragraph13.SpacingBefore = 2f;
-			report.Add(paragraph13);
+			Paragraph sheetParagraph = new Paragraph(new Phrase(string.Format("Лист {0} из {1}",
+			                                                                  taskBatch.SheetCurrent,
+			                                                                  taskBatch.SheetAll),
+			                                                    font));
+			sheetParagraph.IndentationLeft = 415f;
+			sheetParagraph.SpacingBefore = 25f;
+			report.Add(sheetParagraph);
+			Paragraph blankParagraph = new Paragraph(new Phrase(phrase2, font));
+			blankParagraph.IndentationLeft = 22f;
+			blankParagraph.SpacingBefore = 28f;
+			report.Add(blankParagraph);
+			Paragraph schoolParagraph = new Paragraph(new Phrase(phrase, font));
+			schoolParagraph.IndentationLeft = 45f;
+			schoolParagraph.SpacingBefore = -27f;
+			report.Add(schoolParagraph);
+			Paragraph auditoryParagraph = new Paragraph(new Phrase(fMain.DataPack.AuditoryCode, font));
+			auditoryParagraph.IndentationLeft = 135f;
+			auditoryParagraph.SpacingBefore = -27f;
+			report.Add(auditoryParagraph);
+			Paragraph packageParagraph = new Paragraph(new Phrase(fMain.DataPack.PackageName, font));
+			packageParagraph.IndentationLeft = 222f;
+			packageParagraph.SpacingBefore = -27f;
+			report.Add(packageParagraph);
+			Paragraph usedParagraph = new Paragraph(new Phrase(this.Used.ToString(), font));
+			usedParagraph.IndentationLeft = 497f;
+			usedParagraph.SpacingBefore = 35f;
+			report.Add(usedParagraph);
+			Paragraph unusedParagraph = new Paragraph(new Phrase(this.Unused.ToString(), font));
+			unusedParagraph.IndentationLeft = 497f;
+			unusedParagraph.SpacingBefore = 3f;
+			report.Add(unusedParagraph);
+			Paragraph files131Paragraph = new Paragraph(new Phrase(this.An131.ToString(), font));
+			files131Paragraph.IndentationLeft = 497f;
+			files131Paragraph.SpacingBefore = 1f;
+			report.Add(files131Paragraph);
+			Paragraph files132Paragraph = new Paragraph(new Phrase(this.An132.ToString(), font));
+			files132Paragraph.IndentationLeft = 497f;
+			files132Paragraph.SpacingBefore = 2f;
+			report.Add(files132Paragraph);
+			Paragraph files14Paragraph = new Paragraph(new Phrase(this.An14.ToString(), font));
+			files14Paragraph.IndentationLeft = 497f;
+			files14Paragraph.SpacingBefore = 2f;
+			report.Add(files14Paragraph);
+			Paragraph files15Paragraph = new Paragraph(new Phrase(this.An15.ToString(), font));
+			files15Paragraph.IndentationLeft = 497f;
+			files15Paragraph.SpacingBefore = 2f;
+			report.Add(files15Paragraph);
+			Paragraph files16Paragraph = new Paragraph(new Phrase(this.An16.ToString(), font));
+			files16Paragraph.IndentationLeft = 497f;
+			files16Paragraph.SpacingBefore = 2f;
+			report.Add(files16Paragraph);
+			Paragraph filesAllParagraph = new Paragraph(new Phrase((this.An131 + this.An132 + this.An14 + this.An15 + this.An16).ToString(), font));
+			filesAllParagraph.IndentationLeft = 497f;
+			filesAllParagraph.SpacingBefore = 2f;
+			report.Add(filesAllParagraph);
 			int row = 0;
 			foreach (ParticipantOfflineKoge participantOffline in taskBatch.Participants)
 			{
-				Paragraph paragraph14 = new Paragraph(new Phrase(participantOffline.KimBarcode, font));
+				Paragraph barcodeParagraph = new Paragraph(new Phrase(participantOffline.KimBarcode, font));
 				// "V" marks a used kit (UseFlag 2).
-				Paragraph paragraph15 = new Paragraph(new Phrase((participantOffline.UseFlag == 2) ? "V" : " ", font));
-				Paragraph paragraph16 = new Paragraph(new Phrase(" ", font));
-				Paragraph paragraph17 = new Paragraph(new Phrase(" ", font));
-				Paragraph paragraph18 = new Paragraph(new Phrase(" ", font));
-				Paragraph paragraph19 = new Paragraph(new Phrase(" ", font));
-				Paragraph paragraph20 = new Paragraph(new Phrase(" ", font));
+				Paragraph usedMarkParagraph = new Paragraph(new Phrase((participantOffline.UseFlag == 2) ? "V" : " ", font));
+				Paragraph mark131Paragraph = new Paragraph(new Phrase(" ", font));
+				Paragraph mark132Paragraph = new Paragraph(new Phrase(" ", font));
+				Paragraph mark14Paragraph = new Paragraph(new Phrase(" ", font));
+				Paragraph mark15Paragraph = new Paragraph(new Phrase(" ", font));
+				Paragraph mark16Paragraph = new Paragraph(new Phrase(" ", font));
 				// First throws if a participant has no answer for task 13, 14, 15 or 16. Every
 				// participant must carry all four, or the whole act fails.
 				AnswerKoge answer13 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 13);
@@ -518,68 +518,68 @@ namespace ExportToVALNOREN_DALLELIN
 					// subtype ticks neither.
 					if (answer13.AnswerSubType == 131)
 					{
-						paragraph16 = new Paragraph(new Phrase("X", font));
+						mark131Paragraph = new Paragraph(new Phrase("X", font));
 					}
 					else
 					{
 						if (answer13.AnswerSubType == 132)
 						{
-							paragraph17 = new Paragraph(new Phrase("X", font));
+							mark132Paragraph = new Paragraph(new Phrase("X", font));
 						}
 					}
 				}
 				AnswerKoge answer14 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 14);
 				if (answer14.Added)
 				{
-					paragraph18 = new Paragraph(new Phrase("X", font));
+					mark14Paragraph = new Paragraph(new Phrase("X", font));
 				}
 				AnswerKoge answer15 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 15);
 				if (answer15.Added)
 				{
-					paragraph19 = new Paragraph(new Phrase("X", font));
+					mark15Paragraph = new Paragraph(new Phrase("X", font));
 				}
 				AnswerKoge answer16 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 16);
 				if (answer16.Added)
 				{
-					paragraph20 = new Paragraph(new Phrase("X", font));
+					mark16Paragraph = new Paragraph(new Phrase("X", font));
 				}
-				paragraph14.IndentationLeft = 2f;
-				paragraph15.IndentationLeft = 147f;
-				paragraph16.IndentationLeft = 190f;
-				paragraph17.IndentationLeft = 226f;
-				paragraph18.IndentationLeft = 262f;
-				paragraph19.IndentationLeft = 298f;
-				paragraph20.IndentationLeft = 334f;
+				barcodeParagraph.IndentationLeft = 2f;
+				usedMarkParagraph.IndentationLeft = 147f;
+				mark131Paragraph.IndentationLeft = 190f;
+				mark132Paragraph.IndentationLeft = 226f;
+				mark14Paragraph.IndentationLeft = 262f;
+				mark15Paragraph.IndentationLeft = 298f;
+				mark16Paragraph.IndentationLeft = 334f;
 				// The first row climbs 230 pt from the totals block into the table area. Later
 				// rows sit 1.83 pt below the previous one, and the mark columns share the row
 				// through -27.
 				if (row == 0)
 				{
-					paragraph14.SpacingBefore = -230f;
-					paragraph15.SpacingBefore = -27f;
-					paragraph16.SpacingBefore = -27f;
-					paragraph17.SpacingBefore = -27f;
-					paragraph18.SpacingBefore = -27f;
-					paragraph19.SpacingBefore = -27f;
-					paragraph20.SpacingBefore = -27f;
+					barcodeParagraph.SpacingBefore = -230f;
+					usedMarkParagraph.SpacingBefore = -27f;
+					mark131Paragraph.SpacingBefore = -27f;
+					mark132Paragraph.SpacingBefore = -27f;
+					mark14Paragraph.SpacingBefore = -27f;
+					mark15Paragraph.SpacingBefore = -27f;
+					mark16Paragraph.SpacingBefore = -27f;
 				}
 				else
 				{
-					paragraph14.SpacingBefore = 1.83f;
-					paragraph15.SpacingBefore = -27f;
-					paragraph16.SpacingBefore = -27f;
-					paragraph17.SpacingBefore = -27f;
-					paragraph18.SpacingBefore = -27f;
-					paragraph19.SpacingBefore = -27f;
-					paragraph20.SpacingBefore = -27f;
+					barcodeParagraph.SpacingBefore = 1.83f;
+					usedMarkParagraph.SpacingBefore = -27f;
+					mark131Paragraph.SpacingBefore = -27f;
+					mark132Paragraph.SpacingBefore = -27f;
+					mark14Paragraph.SpacingBefore = -27f;
+					mark15Paragraph.SpacingBefore = -27f;
+					mark16Paragraph.SpacingBefore = -27f;
 				}
-				report.Add(paragraph14);
-				report.Add(paragraph15);
-				report.Add(paragraph16);
-				report.Add(paragraph17);
-				report.Add(paragraph18);
-				report.Add(paragraph19);
-				report.Add(paragraph20);
+				report.Add(barcodeParagraph);
+				report.Add(usedMarkParagraph);
+				report.Add(mark131Paragraph);
+				report.Add(mark132Paragraph);
+				report.Add(mark14Paragraph);
+				report.Add(mark15Paragraph);
+				report.Add(mark16Paragraph);
 				row++;
 			}
 		}
@@ -660,95 +660,95 @@ namespace ExportToVALNOREN_DALLELIN
 			string phrase = "        ";
 			string phrase2 = "      ";
 			phrase = fMain.MCYPackage.StationCode;
-			Paragraph paragraph = new Paragraph(new Phrase(string.Format("Лист {0} из {1}",
-			                                                             taskBatch.SheetCurrent,
-			                                                             taskBatch.SheetAll),
-			                                               font));
-			paragraph.IndentationLeft = 415f;
-			paragraph.SpacingBefore = 25f;
-			report.Add(paragraph);
-			Paragraph paragraph2 = new Paragraph(new Phrase(phrase2, font));
-			paragraph2.IndentationLeft = 22f;
-			paragraph2.SpacingBefore = 28f;
-			report.Add(paragraph2);
-			Paragraph paragraph3 = new Paragraph(new Phrase(phrase, font));
-			paragraph3.IndentationLeft = 95f;
-			paragraph3.SpacingBefore = -27f;
-			report.Add(paragraph3);
-			Paragraph paragraph4 = new Paragraph(new Phrase(fMain.MCYPackage.AuditoriumName, font));
-			paragraph4.IndentationLeft = 183f;
-			paragraph4.SpacingBefore = -27f;
-			report.Add(paragraph4);
-			Paragraph paragraph5 = new Paragraph(new Phrase(fMain.MCYPackage.PackageName, font));
-			paragraph5.IndentationLeft = 270f;
-			paragraph5.SpacingBefore = -27f;
-			report.Add(paragraph5);
-			Paragraph paragraph6 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)).ToString(), font));
-			paragraph6.IndentationLeft = 492f;
-			paragraph6.SpacingBefore = 35f;
-			report.Add(paragraph6);
-			Paragraph paragraph7 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)).ToString(), font));
-			paragraph7.IndentationLeft = 492f;
-			paragraph7.SpacingBefore = 3f;
-			report.Add(paragraph7);
-			Paragraph paragraph8 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)).ToString(), font));
-			paragraph8.IndentationLeft = 492f;
-			paragraph8.SpacingBefore = 1f;
-			report.Add(paragraph8);
-			Paragraph paragraph9 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)).ToString(), font));
-			paragraph9.IndentationLeft = 492f;
-			paragraph9.SpacingBefore = 2f;
-			report.Add(paragraph9);
-			Paragraph paragraph10 = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16)).ToString(), font));
-			paragraph10.IndentationLeft = 492f;
-			paragraph10.SpacingBefore = 2f;
-			report.Add(paragraph10);
-			Paragraph paragraph11 = new Paragraph(new Phrase((Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16))).ToString(), font));
-			paragraph11.IndentationLeft = 492f;
-			paragraph11.SpacingBefore = 2f;
-			report.Add(paragraph11);
+			Paragraph sheetParagraph = new Paragraph(new Phrase(string.Format("Лист {0} из {1}",
+			                                                                  taskBatch.SheetCurrent,
+			                                                                  taskBatch.SheetAll),
+			                                                    font));
+			sheetParagraph.IndentationLeft = 415f;
+			sheetParagraph.SpacingBefore = 25f;
+			report.Add(sheetParagraph);
+			Paragraph blankParagraph = new Paragraph(new Phrase(phrase2, font));
+			blankParagraph.IndentationLeft = 22f;
+			blankParagraph.SpacingBefore = 28f;
+			report.Add(blankParagraph);
+			Paragraph stationParagraph = new Paragraph(new Phrase(phrase, font));
+			stationParagraph.IndentationLeft = 95f;
+			stationParagraph.SpacingBefore = -27f;
+			report.Add(stationParagraph);
+			Paragraph auditoriumParagraph = new Paragraph(new Phrase(fMain.MCYPackage.AuditoriumName, font));
+			auditoriumParagraph.IndentationLeft = 183f;
+			auditoriumParagraph.SpacingBefore = -27f;
+			report.Add(auditoriumParagraph);
+			Paragraph packageParagraph = new Paragraph(new Phrase(fMain.MCYPackage.PackageName, font));
+			packageParagraph.IndentationLeft = 270f;
+			packageParagraph.SpacingBefore = -27f;
+			report.Add(packageParagraph);
+			Paragraph files131Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)).ToString(), font));
+			files131Paragraph.IndentationLeft = 492f;
+			files131Paragraph.SpacingBefore = 35f;
+			report.Add(files131Paragraph);
+			Paragraph files132Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)).ToString(), font));
+			files132Paragraph.IndentationLeft = 492f;
+			files132Paragraph.SpacingBefore = 3f;
+			report.Add(files132Paragraph);
+			Paragraph files14Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)).ToString(), font));
+			files14Paragraph.IndentationLeft = 492f;
+			files14Paragraph.SpacingBefore = 1f;
+			report.Add(files14Paragraph);
+			Paragraph files15Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)).ToString(), font));
+			files15Paragraph.IndentationLeft = 492f;
+			files15Paragraph.SpacingBefore = 2f;
+			report.Add(files15Paragraph);
+			Paragraph files16Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16)).ToString(), font));
+			files16Paragraph.IndentationLeft = 492f;
+			files16Paragraph.SpacingBefore = 2f;
+			report.Add(files16Paragraph);
+			Paragraph filesAllParagraph = new Paragraph(new Phrase((Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16))).ToString(), font));
+			filesAllParagraph.IndentationLeft = 492f;
+			filesAllParagraph.SpacingBefore = 2f;
+			report.Add(filesAllParagraph);
 			int row = 0;
 			foreach (IXmlTask iXmlTask in taskBatch.Tasks)
 			{
-				Paragraph paragraph12 = new Paragraph(new Phrase(iXmlTask.BarcodeAB, font));
+				Paragraph barcodeParagraph = new Paragraph(new Phrase(iXmlTask.BarcodeAB, font));
 				// One "X" column per enabled answer file, in the order 131, 132, 14, 15, 16.
-				Paragraph paragraph13 = new Paragraph(new Phrase(iXmlTask.EnableFile131 ? "X" : " ", font));
-				Paragraph paragraph14 = new Paragraph(new Phrase(iXmlTask.EnableFile132 ? "X" : " ", font));
-				Paragraph paragraph15 = new Paragraph(new Phrase(iXmlTask.EnableFile14 ? "X" : " ", font));
-				Paragraph paragraph16 = new Paragraph(new Phrase(iXmlTask.EnableFile15 ? "X" : " ", font));
-				Paragraph paragraph17 = new Paragraph(new Phrase(iXmlTask.EnableFile16 ? "X" : " ", font));
-				paragraph12.IndentationLeft = 15f;
-				paragraph13.IndentationLeft = 161f;
-				paragraph14.IndentationLeft = 196f;
-				paragraph15.IndentationLeft = 234f;
-				paragraph16.IndentationLeft = 269f;
-				paragraph17.IndentationLeft = 305f;
+				Paragraph mark131Paragraph = new Paragraph(new Phrase(iXmlTask.EnableFile131 ? "X" : " ", font));
+				Paragraph mark132Paragraph = new Paragraph(new Phrase(iXmlTask.EnableFile132 ? "X" : " ", font));
+				Paragraph mark14Paragraph = new Paragraph(new Phrase(iXmlTask.EnableFile14 ? "X" : " ", font));
+				Paragraph mark15Paragraph = new Paragraph(new Phrase(iXmlTask.EnableFile15 ? "X" : " ", font));
+				Paragraph mark16Paragraph = new Paragraph(new Phrase(iXmlTask.EnableFile16 ? "X" : " ", font));
+				barcodeParagraph.IndentationLeft = 15f;
+				mark131Paragraph.IndentationLeft = 161f;
+				mark132Paragraph.IndentationLeft = 196f;
+				mark14Paragraph.IndentationLeft = 234f;
+				mark15Paragraph.IndentationLeft = 269f;
+				mark16Paragraph.IndentationLeft = 305f;
 				// The first row climbs 172 pt into the table area. Later rows follow 1.83 pt
 				// apart.
 				if (row == 0)
 				{
-					paragraph12.SpacingBefore = -172f;
-					paragraph13.SpacingBefore = -27f;
-					paragraph14.SpacingBefore = -27f;
-					paragraph15.SpacingBefore = -27f;
-					paragraph16.SpacingBefore = -27f;
-					paragraph17.SpacingBefore = -27f;
+					barcodeParagraph.SpacingBefore = -172f;
+					mark131Paragraph.SpacingBefore = -27f;
+					mark132Paragraph.SpacingBefore = -27f;
+					mark14Paragraph.SpacingBefore = -27f;
+					mark15Paragraph.SpacingBefore = -27f;
+					mark16Paragraph.SpacingBefore = -27f;
 				}
 				else
 				{
-					paragraph12.SpacingBefore = 1.83f;
-					paragraph13.SpacingBefore = -27f;
-					paragraph14.SpacingBefore = -27f;
-					paragraph15.SpacingBefore = -27f;
-					paragraph16.SpacingBefore = -27f;
-					paragraph17.SpacingBefore = -27f;
+					barcodeParagraph.SpacingBefore = 1.83f;
+					mark131Paragraph.SpacingBefore = -27f;
+					mark132Paragraph.SpacingBefore = -27f;
+					mark14Paragraph.SpacingBefore = -27f;
+					mark15Paragraph.SpacingBefore = -27f;
+					mark16Paragraph.SpacingBefore = -27f;
 				}
-				report.Add(paragraph12);
-				report.Add(paragraph13);
-				report.Add(paragraph14);
-				report.Add(paragraph15);
-				report.Add(paragraph16);
-				report.Add(paragraph17);
+				report.Add(barcodeParagraph);
+				report.Add(mark131Paragraph);
+				report.Add(mark132Paragraph);
+				report.Add(mark14Paragraph);
+				report.Add(mark15Paragraph);
+				report.Add(mark16Paragraph);
 				row++;
 			}
 		}

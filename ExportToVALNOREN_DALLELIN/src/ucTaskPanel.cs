@@ -1364,26 +1364,26 @@ namespace ExportToVALNOREN_DALLELIN
         {
             // This is set when adding fails with an ArgumentException and another attempt is
             // allowed. The retry runs only after this archive has been saved and closed.
-            bool TryPassword = false;
+            bool TryAgain = false;
 
             // DotNetZip creates the archive on Save when data\local.inp does not exist yet.
-            using (ZipFile zip1 = new ZipFile(Application.StartupPath + "\\data\\local.inp"))
+            using (ZipFile zip = new ZipFile(Application.StartupPath + "\\data\\local.inp"))
             {
                 // Entries added in this session are encrypted with this password.
-                zip1.Password = "<archive-password>";
-                zip1.UseUnicodeAsNecessary = true;  // utf-8
-                zip1.CompressionLevel = Ionic.Zlib.CompressionLevel.BestSpeed;
+                zip.Password = "<archive-password>";
+                zip.UseUnicodeAsNecessary = true;  // utf-8
+                zip.CompressionLevel = Ionic.Zlib.CompressionLevel.BestSpeed;
 
                 try
                 {
                     // The entry is renamed inside the archive, so the original file name is kept
                     // only in FileOld*. DotNetZip raises ArgumentException when an entry of that
                     // name already exists.
-                    zip1.AddFile(fileDirectory).FileName = fileName;
+                    zip.AddFile(fileDirectory).FileName = fileName;
                     // TryCount is static, so every row shares it.
                     TryCount = 0;
                 }
-                catch (System.ArgumentException ex1)
+                catch (System.ArgumentException ex)
                 {
                     // When TryCount is 0, a failure leads to one remove-and-re-add. When it is 1,
                     // the error is shown and the count is reset to 0.
@@ -1391,19 +1391,19 @@ namespace ExportToVALNOREN_DALLELIN
                     {
                         //Вывод сообщения об ошибке
                         TryCount = 0;
-                        MessageBox.Show("Ошибка при добавлении файла.\r\n\r\n" + ex1.ToString(), "Ошибка",
+                        MessageBox.Show("Ошибка при добавлении файла.\r\n\r\n" + ex.ToString(), "Ошибка",
                                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     else
-                        TryPassword = true;
+                        TryAgain = true;
                 }
 
                 // Save runs whether or not the add succeeded.
-                zip1.Save();
+                zip.Save();
             }
 
             //Повторная попытка добавления
-            if (TryPassword)
+            if (TryAgain)
             {
                 //Удаление файла из архива
                 RemoveFromArchive(fileName);
@@ -1425,18 +1425,18 @@ namespace ExportToVALNOREN_DALLELIN
             // removed only when it matches at least one entry in the archive. An empty name
             // removes nothing; this is the name stored after a refusal or for a task that was
             // never loaded. The archive is saved whether or not anything was removed.
-            using (ZipFile zip1 = new ZipFile(Application.StartupPath + "\\data\\local.inp"))
+            using (ZipFile zip = new ZipFile(Application.StartupPath + "\\data\\local.inp"))
             {
-                zip1.Password = "<archive-password>";
-                zip1.UseUnicodeAsNecessary = true;  // utf-8
-                zip1.CompressionLevel = Ionic.Zlib.CompressionLevel.BestSpeed;
+                zip.Password = "<archive-password>";
+                zip.UseUnicodeAsNecessary = true;  // utf-8
+                zip.CompressionLevel = Ionic.Zlib.CompressionLevel.BestSpeed;
 
                 //Удаляем файл с нужным наименованием
                 if (fileName != "")
-                    if (zip1.SelectEntries(fileName).Count > 0)
-                        zip1.RemoveEntry(fileName);
+                    if (zip.SelectEntries(fileName).Count > 0)
+                        zip.RemoveEntry(fileName);
 
-                zip1.Save();
+                zip.Save();
             }
         }
     }
