@@ -117,27 +117,27 @@ namespace ExportToVALNOREN_DALLELIN
 		private void LoadXml()
 		{
 			this.lCCountAll.Text = fMain.MCYPackage.Tasks.Count.ToString();
-			this.lCNotUsedCount.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EmptyTask)).ToString();
+			this.lCNotUsedCount.Text = fMain.MCYPackage.Tasks.Count(x => x.EmptyTask).ToString();
 			// A task counts once as used however many files it has, while lFCountAll counts each
 			// file. One task with 131 and 14 enabled gives used 1 and files 2.
-			this.lCUsedCount.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131 || x.EnableFile132 || x.EnableFile14 || x.EnableFile15 || x.EnableFile16)).ToString();
-			this.lFCountAll.Text = (Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16))).ToString();
+			this.lCUsedCount.Text = fMain.MCYPackage.Tasks.Count(x => x.EnableFile131 || x.EnableFile132 || x.EnableFile14 || x.EnableFile15 || x.EnableFile16).ToString();
+			this.lFCountAll.Text = (fMain.MCYPackage.Tasks.Count(x => x.EnableFile131) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile132) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile14) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile15) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile16)).ToString();
 			// Task 13 has two file slots, 131 and 132, and its label shows their sum.
-			this.lFCount13.Text = (Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132))).ToString();
-			this.lFCount14.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)).ToString();
-			this.lFCount15.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)).ToString();
-			this.lFCount16.Text = Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16)).ToString();
+			this.lFCount13.Text = (fMain.MCYPackage.Tasks.Count(x => x.EnableFile131) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile132)).ToString();
+			this.lFCount14.Text = fMain.MCYPackage.Tasks.Count(x => x.EnableFile14).ToString();
+			this.lFCount15.Text = fMain.MCYPackage.Tasks.Count(x => x.EnableFile15).ToString();
+			this.lFCount16.Text = fMain.MCYPackage.Tasks.Count(x => x.EnableFile16).ToString();
 		}
 
 		private void LoadDataPack()
 		{
 			// UseFlag 1 counts as unused and 2 as used. Participants with UseFlag 0 are in neither
 			// count but are in the total, so the total can exceed used plus unused.
-			this.Unused = Enumerable.Count<ParticipantOfflineKoge>(Enumerable.Where<ParticipantOfflineKoge>(fMain.DataPack.Participants, (ParticipantOfflineKoge x) => x.UseFlag == 1));
-			this.Used = Enumerable.Count<ParticipantOfflineKoge>(Enumerable.Where<ParticipantOfflineKoge>(fMain.DataPack.Participants, (ParticipantOfflineKoge x) => x.UseFlag == 2));
+			this.Unused = fMain.DataPack.Participants.Count(x => x.UseFlag == 1);
+			this.Used = fMain.DataPack.Participants.Count(x => x.UseFlag == 2);
 			// Counting the selected lists counts matching answers, one per answer, whatever the
 			// lists hold. Only Expanded answers with Added set are counted.
-			this.An131 = Enumerable.Count<List<ExpandedAnswer>>(
+			this.An131 = Enumerable.Count(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
 				where answs.AnswerType == EnumCollections.AnswersType.Expanded
@@ -145,7 +145,7 @@ namespace ExportToVALNOREN_DALLELIN
 				where answs.TaskId == 13
 				where answs.AnswerSubType == 131
 				select answs.ExpandedAnswers);
-			this.An132 = Enumerable.Count<List<ExpandedAnswer>>(
+			this.An132 = Enumerable.Count(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
 				where answs.AnswerType == EnumCollections.AnswersType.Expanded
@@ -154,21 +154,21 @@ namespace ExportToVALNOREN_DALLELIN
 				where answs.AnswerSubType == 132
 				select answs.ExpandedAnswers);
 			// Tasks 14 to 16 are counted without a subtype filter.
-			this.An14 = Enumerable.Count<List<ExpandedAnswer>>(
+			this.An14 = Enumerable.Count(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
 				where answs.AnswerType == EnumCollections.AnswersType.Expanded
 				where answs.Added
 				where answs.TaskId == 14
 				select answs.ExpandedAnswers);
-			this.An15 = Enumerable.Count<List<ExpandedAnswer>>(
+			this.An15 = Enumerable.Count(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
 				where answs.AnswerType == EnumCollections.AnswersType.Expanded
 				where answs.Added
 				where answs.TaskId == 15
 				select answs.ExpandedAnswers);
-			this.An16 = Enumerable.Count<List<ExpandedAnswer>>(
+			this.An16 = Enumerable.Count(
 				from part in fMain.DataPack.Participants
 				from answs in part.Answers
 				where answs.AnswerType == EnumCollections.AnswersType.Expanded
@@ -365,7 +365,7 @@ namespace ExportToVALNOREN_DALLELIN
 		/// </summary>
 		private void ReportPdfDataPack(string fileName)
 		{
-			int count = Enumerable.Count<ParticipantOfflineKoge>(fMain.DataPack.Participants);
+			int count = fMain.DataPack.Participants.Count;
 			int fullSheets = count / 20;
 			int allSheets;
 			if (count % 20 > 0)
@@ -511,7 +511,7 @@ namespace ExportToVALNOREN_DALLELIN
 				Paragraph mark16Paragraph = new Paragraph(new Phrase(" ", font));
 				// First throws if a participant has no answer for task 13, 14, 15 or 16. Every
 				// participant must carry all four, or the whole act fails.
-				AnswerKoge answer13 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 13);
+				AnswerKoge answer13 = participantOffline.Answers.First(x => x.TaskId == 13);
 				if (answer13.Added)
 				{
 					// Subtype 131 ticks the first task-13 column and 132 the second. Any other
@@ -528,17 +528,17 @@ namespace ExportToVALNOREN_DALLELIN
 						}
 					}
 				}
-				AnswerKoge answer14 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 14);
+				AnswerKoge answer14 = participantOffline.Answers.First(x => x.TaskId == 14);
 				if (answer14.Added)
 				{
 					mark14Paragraph = new Paragraph(new Phrase("X", font));
 				}
-				AnswerKoge answer15 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 15);
+				AnswerKoge answer15 = participantOffline.Answers.First(x => x.TaskId == 15);
 				if (answer15.Added)
 				{
 					mark15Paragraph = new Paragraph(new Phrase("X", font));
 				}
-				AnswerKoge answer16 = Enumerable.First<AnswerKoge>(participantOffline.Answers, (AnswerKoge x) => x.TaskId == 16);
+				AnswerKoge answer16 = participantOffline.Answers.First(x => x.TaskId == 16);
 				if (answer16.Added)
 				{
 					mark16Paragraph = new Paragraph(new Phrase("X", font));
@@ -590,7 +590,7 @@ namespace ExportToVALNOREN_DALLELIN
 		/// </summary>
 		private void ReportPdfXml(string fileName)
 		{
-			int count = Enumerable.Count<XmlTask>(fMain.MCYPackage.Tasks);
+			int count = fMain.MCYPackage.Tasks.Count;
 			int fullSheets = count / 20;
 			int allSheets;
 			if (count % 20 > 0)
@@ -683,27 +683,27 @@ namespace ExportToVALNOREN_DALLELIN
 			packageParagraph.IndentationLeft = 270f;
 			packageParagraph.SpacingBefore = -27f;
 			report.Add(packageParagraph);
-			Paragraph files131Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)).ToString(), font));
+			Paragraph files131Paragraph = new Paragraph(new Phrase(fMain.MCYPackage.Tasks.Count(x => x.EnableFile131).ToString(), font));
 			files131Paragraph.IndentationLeft = 492f;
 			files131Paragraph.SpacingBefore = 35f;
 			report.Add(files131Paragraph);
-			Paragraph files132Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)).ToString(), font));
+			Paragraph files132Paragraph = new Paragraph(new Phrase(fMain.MCYPackage.Tasks.Count(x => x.EnableFile132).ToString(), font));
 			files132Paragraph.IndentationLeft = 492f;
 			files132Paragraph.SpacingBefore = 3f;
 			report.Add(files132Paragraph);
-			Paragraph files14Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)).ToString(), font));
+			Paragraph files14Paragraph = new Paragraph(new Phrase(fMain.MCYPackage.Tasks.Count(x => x.EnableFile14).ToString(), font));
 			files14Paragraph.IndentationLeft = 492f;
 			files14Paragraph.SpacingBefore = 1f;
 			report.Add(files14Paragraph);
-			Paragraph files15Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)).ToString(), font));
+			Paragraph files15Paragraph = new Paragraph(new Phrase(fMain.MCYPackage.Tasks.Count(x => x.EnableFile15).ToString(), font));
 			files15Paragraph.IndentationLeft = 492f;
 			files15Paragraph.SpacingBefore = 2f;
 			report.Add(files15Paragraph);
-			Paragraph files16Paragraph = new Paragraph(new Phrase(Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16)).ToString(), font));
+			Paragraph files16Paragraph = new Paragraph(new Phrase(fMain.MCYPackage.Tasks.Count(x => x.EnableFile16).ToString(), font));
 			files16Paragraph.IndentationLeft = 492f;
 			files16Paragraph.SpacingBefore = 2f;
 			report.Add(files16Paragraph);
-			Paragraph filesAllParagraph = new Paragraph(new Phrase((Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile131)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile132)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile14)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile15)) + Enumerable.Count<XmlTask>(Enumerable.Where<XmlTask>(fMain.MCYPackage.Tasks, (XmlTask x) => x.EnableFile16))).ToString(), font));
+			Paragraph filesAllParagraph = new Paragraph(new Phrase((fMain.MCYPackage.Tasks.Count(x => x.EnableFile131) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile132) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile14) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile15) + fMain.MCYPackage.Tasks.Count(x => x.EnableFile16)).ToString(), font));
 			filesAllParagraph.IndentationLeft = 492f;
 			filesAllParagraph.SpacingBefore = 2f;
 			report.Add(filesAllParagraph);
