@@ -27,7 +27,7 @@ namespace ExportToVALNOREN_DALLELIN
         /// </summary>
         public bool Load(ref McyPackage package, string _path)
         {
-            bool load = false;
+            bool error = false;
 
             try
             {
@@ -41,10 +41,10 @@ namespace ExportToVALNOREN_DALLELIN
             }
             catch (InvalidOperationException)
             {
-                load = true;
+                error = true;
             }
 
-            return load;
+            return error;
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace ExportToVALNOREN_DALLELIN
         /// </summary>
         public bool Save(ref McyPackage package, string _path)
         {
-            bool save = false;
+            bool error = false;
 
             try
             {
@@ -66,10 +66,10 @@ namespace ExportToVALNOREN_DALLELIN
             }
             catch (Exception)
             {
-                save = true;
+                error = true;
             }
 
-            return save;
+            return error;
         }
     }
 }

@@ -563,34 +563,34 @@ namespace ZenneTra
             string res = string.Empty;
 
             // инициализация выходных списков
-            List<Set> sets1 = new List<Set>();
-            List<Exam> exams1 = new List<Exam>();
-            List<Exam> exams2 = new List<Exam>();
-            List<Exam> exams3 = new List<Exam>();
+            List<Set> variantSets = new List<Set>();
+            List<Exam> dateSubjectExams = new List<Exam>();
+            List<Exam> dateExams = new List<Exam>();
+            List<Exam> subjectExams = new List<Exam>();
 
             foreach (Order order in OrderList)
             {
                 foreach (ExamTechnologyCode technologyCode in order.examTechnologyCode)
                 {
                     // запрос поиска по дате и коду предмета
-                    List<Exam> l1 = technologyCode.exam.Where(r => string.Compare(r.ExamDate, examDate.ToString("yyyy.MM.dd")) == 0
+                    List<Exam> foundExams = technologyCode.exam.Where(r => string.Compare(r.ExamDate, examDate.ToString("yyyy.MM.dd")) == 0
                                                 && r.SubjectCode == subjectCode).ToList();
 
                     // возможно поиск удался (если список не пуст)
-                    if (l1.Count > 0)
+                    if (foundExams.Count > 0)
                     {
-                        exams1.AddRange(l1);
+                        dateSubjectExams.AddRange(foundExams);
 
                         // поиск по вариантам
-                        foreach (Exam exam in l1)
+                        foreach (Exam exam in foundExams)
                         {
-                            foreach (Region r2 in exam.regions)
+                            foreach (Region region in exam.regions)
                             {
                                 // пока не нашёл ничего, перебираю дальше
-                                List<Set> l2 = r2.Set.Where(r => r.Variant == variantCode).ToList();
-                                if (l2.Count > 0)
+                                List<Set> foundSets = region.Set.Where(r => r.Variant == variantCode).ToList();
+                                if (foundSets.Count > 0)
                                 {
-                                    sets1.AddRange(l2);
+                                    variantSets.AddRange(foundSets);
                                 }
                             }// конец прохода по региону
                         }// конец прохода по вариантам
@@ -599,20 +599,20 @@ namespace ZenneTra
                     else // а вдруг запрос просто по дате
                     {
                         // поиск по дате
-                        exams2.AddRange(technologyCode.exam.Where(r => string.Compare(r.ExamDate, examDate.ToString("yyyy.MM.dd")) == 0).ToList());
+                        dateExams.AddRange(technologyCode.exam.Where(r => string.Compare(r.ExamDate, examDate.ToString("yyyy.MM.dd")) == 0).ToList());
 
                         // а вдруг запрос просто по предмету
-                        exams3.AddRange(technologyCode.exam.Where(r => r.SubjectCode == subjectCode).ToList());
+                        subjectExams.AddRange(technologyCode.exam.Where(r => r.SubjectCode == subjectCode).ToList());
                     }
                 }// конец прохдоа по ТТ
             }// конец прохода по сделкам
 
             // готовим информацию об ошибках
-            if (sets1.Count == 0) res = string.Format("В связках не найден вариант {0}.", variantCode);
-            if (exams1.Count == 0)
+            if (variantSets.Count == 0) res = string.Format("В связках не найден вариант {0}.", variantCode);
+            if (dateSubjectExams.Count == 0)
             {
-                if (exams3.Count == 0) res = string.Format("В связках не найден код предмета {0}.", subjectCode);
-                if (exams2.Count == 0) res = string.Format("В связках не найдена дата экзамена {0:D}.", examDate);
+                if (subjectExams.Count == 0) res = string.Format("В связках не найден код предмета {0}.", subjectCode);
+                if (dateExams.Count == 0) res = string.Format("В связках не найдена дата экзамена {0:D}.", examDate);
             }
             return res;
         }
@@ -687,10 +687,10 @@ namespace ZenneTra
             int sum = kimNoToInt[2] + kimNoToInt[4] + kimNoToInt[6] + 3 * (kimNoToInt[1] + kimNoToInt[3] + kimNoToInt[5] + kimNoToInt[7]);
 
             // контр сумма нацело делится на 10 (дальше плщшка)
-            int res1 = sum;
-            while (res1 % 10 > 0) res1++;
+            int roundedSum = sum;
+            while (roundedSum % 10 > 0) roundedSum++;
 
-            return kimNoToInt[0] == (res1 - sum);
+            return kimNoToInt[0] == (roundedSum - sum);
         }
     }
 }

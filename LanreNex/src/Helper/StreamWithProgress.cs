@@ -172,10 +172,10 @@ namespace LanreNex.Helper
             File.Write(buffer, offset, count);
             // Progress is capped at LengthSize. For example, with chunkSize 4096 and lengthSize
             // 10000, three writes report 4096, 8192 and then 10000 instead of 12288.
-            long z = CurBytes + ChunkSize;
-            if (z < LengthSize)
+            long nextBytes = CurBytes + ChunkSize;
+            if (nextBytes < LengthSize)
             {
-                CurBytes = z;
+                CurBytes = nextBytes;
             }
             else
                 CurBytes = LengthSize;

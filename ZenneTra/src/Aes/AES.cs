@@ -247,9 +247,9 @@ namespace ZenneTra.Aes
             if (kim == null) return new List<string> { "Не верный параметр" };
 
             //проверка контрольной суммы
-            Sha1.SHA1Helper tt = new Sha1.SHA1Helper();
+            Sha1.SHA1Helper crcTest = new Sha1.SHA1Helper();
 
-            if (tt.CheckCRC(this.kimAes))
+            if (crcTest.CheckCRC(this.kimAes))
             {
                 try
                 {
