@@ -14,7 +14,7 @@ namespace Tests
     public class LanreNexTests
     {
         [Fact]
-        public void N1_CipherRoundTrip()
+        public void CipherRoundTrip()
         {
             var secret = Crypt.Cipher("pa'ss слово");
             Assert.NotEqual("pa'ss слово", secret);
@@ -24,7 +24,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N2_KimComputations()
+        public void KimComputationsMakeAndCheckBarcodes()
         {
             CommonSettings.ProjectCode = 2;
             var year = DateTime.Now.Year % 10;
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N3_DefineTechnologyAndEnumGetters()
+        public void DefineTechnologyAndEnumGetters()
         {
             Assert.Equal(2, DefineTechnology.DefineProtocolType(29));
             Assert.Equal(1, DefineTechnology.DefineProtocolType(5));
@@ -67,14 +67,14 @@ namespace Tests
         }
 
         [Fact]
-        public void N4_DateTimeConverter()
+        public void DateTimeConverterReadsTheSqlFormatOnly()
         {
             Assert.Equal(new DateTime(2026, 6, 1, 10, 5, 7), DateTimeConverter.Convert("2026-06-01 10:05:07"));
             Assert.Equal(default(DateTime), DateTimeConverter.Convert("01.06.2026"));
         }
 
         [Fact]
-        public void N5_ExpertMarkConverter()
+        public void ExpertMarkConverterReadsAndChecksMarks()
         {
             var mark = ExpertMarkConverter.GetExpertMark("3", "4", "2");
             Assert.Equal((3, 4, "2"), (mark.RowNumber, mark.ColumnNumber, mark.Mark));
@@ -87,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N6_TransactSqlDoublesQuotes()
+        public void TransactSqlDoublesQuotes()
         {
             var sql = TransactSQL.AnnulmentString(7, "t'1", "O'Neil", "host");
             Assert.Contains("SET @_stringID = 7;", sql);
@@ -98,7 +98,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N7_LicenseIsRefusedWithoutAValidFile()
+        public void LicenseIsRefusedWithoutAValidFile()
         {
             var old = Environment.CurrentDirectory;
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "lic-" + Guid.NewGuid())).FullName;
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N8_StreamWithProgressReportsReadAndWriteProgress()
+        public void StreamWithProgressReportsReadAndWriteProgress()
         {
             var path = Path.GetTempFileName();
             try
@@ -151,7 +151,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N9_AudioErrorsBecomeAdvice()
+        public void AudioErrorsBecomeAdvice()
         {
             Assert.StartsWith("HRESULT:0x80070490.", AudioPlayerAddon.ExcToMessage("err", new Exception("failed 0x80070490")));
             Assert.StartsWith("HRESULT:0x8889000A.", AudioPlayerAddon.ExcToMessage("err", new Exception("0x8889000a")));
@@ -166,7 +166,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N10_ColumnClickSortsAndRenumbers()
+        public void ColumnClickSortsAndRenumbers()
         {
             using (var list = new ListView { ListViewItemSorter = new ListViewColumnSorter() })
             {
@@ -188,7 +188,7 @@ namespace Tests
         };
 
         [Fact]
-        public void N11_TestReaderConnectionFindsThePrintedBarcodes()
+        public void TestReaderConnectionFindsThePrintedBarcodes()
         {
             var connection = new TestReaderConnection(PrintKim());
             Assert.Equal("00001002", connection.GetKimNumByBarcodeC("3500000000002"));
@@ -199,7 +199,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N11_GetAISProjectsListsTheAccessibleProjectDatabasesNewestFirst()
+        public void GetAISProjectsListsTheAccessibleProjectDatabasesNewestFirst()
         {
             Assert.Equal(new[] { "Analysis_2026", "Analysis_2025" },
                 new OtherDataBaseConection().GetAISProjects("Data Source=127.0.0.1,14330;User ID=station;Password=secret;Initial Catalog=master"));

@@ -30,7 +30,7 @@ namespace Tests
             new ExpandedAnswer { FullName = name, Data = data, ExpandedAnswersType = EnumCollections.ExpandedAnswersType.File };
 
         [Fact]
-        public void P1_ProtoBufRoundTripKeepsTheKit()
+        public void ProtoBufRoundTripKeepsTheKit()
         {
             var kit = new ParticipantOfflineKoge { KimNumber = 123, KimBarcode = "2500000000123", UseFlag = 2 };
             kit.Answers.Add(Expanded(14, true, FilePart("a.py", new byte[] { 1, 2 })));
@@ -43,7 +43,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P2_ReadsAPart9_AndAMissingFileGivesNull()
+        public void ReadsAPart9_AndAMissingFileGivesNull()
         {
             var gia = new ParticipantOfflineGia9 { KimNumber = 7 };
             Assert.Equal(7, ParticipantsProvider.GetParticipantOfflineGia9FromFile(Write("g.part9", gia)).KimNumber);
@@ -54,7 +54,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P3_KeepsTheLaterOfTwoPacksWithOneGuid_AndListsAnUnreadableFile()
+        public void KeepsTheLaterOfTwoPacksWithOneGuid_AndListsAnUnreadableFile()
         {
             var guid = Guid.NewGuid();
             var late = new ParticipantDataPackGia9 { GUID = guid, ExportTime = new DateTime(2026, 6, 1, 11, 0, 0),
@@ -77,7 +77,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P4_DallelinPackGivesTheAnswerCountsOfEachKit()
+        public void DallelinPackGivesTheAnswerCountsOfEachKit()
         {
             var pack = new ParticipantDataPackKoge { SubjectCode = 25 };
             var used = new ParticipantOfflineKoge { KimNumber = 123, UseFlag = 2 };
@@ -110,7 +110,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P5_ExportsTheExpandedAnswersBesideThePart_AndRefusesANameOutsideIt()
+        public void ExportsTheExpandedAnswersBesideThePart_AndRefusesANameOutsideIt()
         {
             var kit = new ParticipantOfflineKoge { KimNumber = 123, KimVariant = 2 };
             kit.Answers.Add(Expanded(14, true, FilePart("a.py", new byte[] { 7, 8, 9 })));
@@ -132,7 +132,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P6_SumsTheRecordedDurations_AndNormalizesAParticipant()
+        public void SumsTheRecordedDurations_AndNormalizesAParticipant()
         {
             var part = new ParticipantOfflineGia9();
             part.Answers.Add(new AnswerGia9 { AudioData = new byte[] { 1, 2 }, AudioLenght = TimeSpan.FromSeconds(90) });

@@ -65,7 +65,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_MainWindowShowsOneNumberedRowPerKit_AndASecondStartWarns()
+        public void MainWindowShowsOneNumberedRowPerKit_AndASecondStartWarns()
         {
             Ui.Package(0, 3);
             using (var main = new fMain())
@@ -79,7 +79,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_OfflineCollectorShowsTheParticipantsOfThePack()
+        public void OfflineCollectorShowsTheParticipantsOfThePack()
         {
             Ui.Package(1, 2);
             using (var main = new fMain())
@@ -92,7 +92,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J2_LoadsATaskFileIntoTheArchive_AfterTheNameChecks()
+        public void LoadsATaskFileIntoTheArchive_AfterTheNameChecks()
         {
             Ui.Package(0, 2);
             using (var main = new fMain())
@@ -122,7 +122,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J2_OfflineCollectorPutsTheFileIntoTheKitsPart9()
+        public void OfflineCollectorPutsTheFileIntoTheKitsPart9()
         {
             Ui.Package(1, 2);
             using (var main = new fMain())
@@ -137,7 +137,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_RecordsARefusal_InBothModes()
+        public void RecordsARefusal_InBothModes()
         {
             Ui.Package(0, 1);
             using (var main = new fMain())
@@ -158,7 +158,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_MarksAKitUnusedAndRestoresIt_InBothModes()
+        public void MarksAKitUnusedAndRestoresIt_InBothModes()
         {
             foreach (var mode in new[] { 0, 1 })
             {
@@ -176,7 +176,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J5_DeletesAnAddedKitAfterConfirmation_InBothModes()
+        public void DeletesAnAddedKitAfterConfirmation_InBothModes()
         {
             foreach (var mode in new[] { 0, 1 })
             {
@@ -204,7 +204,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J6_ExportsTheArchiveAndTheAct_AndARepeatExportKeepsTheAnswerFiles()
+        public void ExportsTheArchiveAndTheAct_AndARepeatExportKeepsTheAnswerFiles()
         {
             Ui.Package(0, 22);
             using (var main = new fMain())
@@ -230,7 +230,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J6_OfflineCollectorExportsThePackAndTheUsedKits()
+        public void OfflineCollectorExportsThePackAndTheUsedKits()
         {
             Ui.Package(1, 21);
             using (var main = new fMain())

@@ -83,7 +83,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z1_KimSavesLoadsChecksAndMovesItsFiles()
+        public void KimSavesLoadsChecksAndMovesItsFiles()
         {
             var xml = PathOf("7.xml");
             Assert.Empty(KimOf(7).Save(xml));
@@ -111,7 +111,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z2_KimListScansAFolderTreeAndKeepsItsRecords()
+        public void KimListScansAFolderTreeAndKeepsItsRecords()
         {
             SaveKimWithFiles(KimOf(7), PathOf("lib", "a"));
             var other = KimOf(8);
@@ -137,7 +137,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z3_ConvertToEKimCarriesTheBytes_AndNamesAMissingFile()
+        public void ConvertToEKimCarriesTheBytes_AndNamesAMissingFile()
         {
             var folder = Path.GetDirectoryName(SaveKimWithFiles(KimOf(7), dir));
             var variant = new ZenneTra.eKim.Variant();
@@ -154,7 +154,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z4_EKimSavesLoadsAndRemovesVariants()
+        public void EKimSavesLoadsAndRemovesVariants()
         {
             var ekim = EKimOf(1, 2);
             Assert.Equal("1, 2", ekim.ToString());
@@ -168,7 +168,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z5_CsvListLoadsTenFieldRowsWithGoodKimNumbers()
+        public void CsvListLoadsTenFieldRowsWithGoodKimNumbers()
         {
             var csv = Csv(Row(Kim1, 1, 77), Row(Kim2, 2, 50), Row(BadKim, 3, 77), "0;25;260601;" + Kim1 + ";x;;;;0001");
             Assert.Equal(2, csv.GetRecordsCount());
@@ -206,7 +206,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z6_TypographyOrdersLoadSaveAndAnswerQueries()
+        public void TypographyOrdersLoadSaveAndAnswerQueries()
         {
             var typography = Typography(Kim1, Kim2);
             Assert.Equal(1, typography.GetRecordsCount());
@@ -230,7 +230,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z7_EKimAesPacksAgainstCsvAndTypographyBindings_AndUnpacks()
+        public void EKimAesPacksAgainstCsvAndTypographyBindings_AndUnpacks()
         {
             var ekim = EKimOf(1, 2);
             foreach (IVariableEncriptionInformation bindings in new IVariableEncriptionInformation[] { Csv(Row(Kim1, 1, 77), Row(Kim2, 2, 77)), Typography(Kim1, Kim2) })
@@ -263,7 +263,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z8_EKimRsaPacksAndUnpacks()
+        public void EKimRsaPacksAndUnpacks()
         {
             var ekim = EKimOf(1, 2);
             var packed = new EKimRSA();
@@ -291,7 +291,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Z9_PureSerializerRoundTripsSerializableObjectsOnly()
+        public void PureSerializerRoundTripsSerializableObjectsOnly()
         {
             var ekim = EKimOf(3);
             PureSerializer.SaveFile(PathOf("e.bin"), ekim);
