@@ -189,9 +189,8 @@ namespace ExportToVALNOREN_DALLELIN
 
 		/// <summary>
 		/// Builds "&lt;folder&gt;\Export_&lt;date&gt;_&lt;station or
-		/// school&gt;_&lt;room&gt;_&lt;package&gt;.out". It is called several times per export and
-		/// yields the same path only while SelectedPath and the package fields stay unchanged. Mode
-		/// 1 formats the date as yyyy.MM.dd, and mode 0 uses ExamDate as stored.
+		/// school&gt;_&lt;room&gt;_&lt;package&gt;.out". Mode 1 formats the date as yyyy.MM.dd, and
+		/// mode 0 uses ExamDate as stored.
 		/// </summary>
 		private string GetPath()
 		{
@@ -248,9 +247,9 @@ namespace ExportToVALNOREN_DALLELIN
 					if (fMain.MCYPackage.CheckPoint > 0)
 					{
 						MessageBox.Show("Обнаружен повторный экспорт файлов в РЦОИ. Предыдущие экспортные файлы, принадлежавшие текущему комплекту (аудитории), будут автоматически удалены из указанной директории.", "Внимание!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-						if (File.Exists(this.GetPath()))
+						if (File.Exists(path))
 						{
-							File.Delete(this.GetPath());
+							File.Delete(path);
 						}
 					}
 					if (CommonSettings.StationModuleMode == StationMode.AutomaticSettingUp)
