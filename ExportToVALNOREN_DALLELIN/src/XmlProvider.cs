@@ -34,9 +34,6 @@ namespace ExportToVALNOREN_DALLELIN
                 using (StreamReader sr = new StreamReader(_path))
                 {
                     package = xmlSer.Deserialize(sr) as McyPackage;
-
-                    sr.Close();
-                    sr.Dispose();
                 }
             }
             catch (InvalidOperationException)
